@@ -1,0 +1,923 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+
+namespace Kinetic_Kube_S_Xbox
+{
+    public class MultiPlayerKinetic
+    {
+        public enum State
+        {
+            preGame,
+            playing,
+            difficulty,
+            paused,
+            postgame
+        }
+
+        public enum PreGameState
+        {
+            controllers,
+            play,
+            highScore,
+            expStore,
+            awards
+        }
+
+        public AwardUnlocked awardUnlocked;
+        public Difficulty difficulty;
+        public Texture2D highScoreScreen;
+        public Rectangle fullRect;
+        public State state;
+        public PreGameState preGameState;
+        public SpriteFont scoreFont;
+        public Vector2 scoreVector;
+        public int enemiesBeaten;
+        public int oldEnemiesBeaten;
+        public int shipsRevived;
+        public int oldShipsRevived;
+        public int stateDecision;
+
+        public void load(ContentManager content)
+        {
+            difficulty = new Difficulty();
+            difficulty.load(content);
+            awardUnlocked = new AwardUnlocked();
+            awardUnlocked.load(content);
+            scoreVector = new Vector2(140f, 75f);
+            scoreFont = content.Load<SpriteFont>("scoreFont");
+            highScoreScreen = content.Load<Texture2D>("HighScores\\highScores");
+            fullRect = new Rectangle(0, 0, 1280, 720);
+        }
+
+        public void sendHighScore(Game1 game1)
+        {
+            try
+            {
+                if (!Guide.IsVisible)
+                {
+                    SignedInGamer signedInGamer = Gamer.SignedInGamers[game1.playerIndex[0]];
+                    bool flag = signedInGamer != null;
+                    if (flag)
+                    {
+                        flag = signedInGamer.IsSignedInToLive;
+                        if (flag)
+                        {
+                            flag = (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked);
+                            if (flag)
+                            {
+                                Guide.ShowComposeMessage(game1.playerIndex[0], "Kinetic Kube S\r\n\r\nHighscore: " + game1.score.sKineticHighScores.score[0].ToString() + "\r\nMode: Single - Kinetic\r\n\r\nDownload Kinetic Kube S from the 'Indie Games' section of the Dashboard and try to beat my score!", null);
+                            }
+                        }
+                        else
+                        {
+                            Guide.ShowSignIn(1, true);
+                        }
+                    }
+                    else
+                    {
+                        Guide.ShowSignIn(1, true);
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public void sendAward(Game1 game1, int columnInt, int rowInt)
+        {
+            try
+            {
+                if (!Guide.IsVisible)
+                {
+                    SignedInGamer signedInGamer = Gamer.SignedInGamers[game1.playerIndex[0]];
+                    bool flag = signedInGamer != null;
+                    if (flag)
+                    {
+                        flag = signedInGamer.IsSignedInToLive;
+                        if (flag)
+                        {
+                            flag = (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked);
+                            if (flag)
+                            {
+                                Guide.ShowComposeMessage(game1.playerIndex[0], "Game: Kinetic Kube S\r\n\r\nMode: Multiplayer - Kinetic\r\n\r\nI unlocked <" + game1.preGame.column[columnInt].box[rowInt].title + ">.\r\nHave you? Check the 'Indie Games' section of the dashboard for Kinetic Kube S.", null);
+                            }
+                        }
+                        else
+                        {
+                            Guide.ShowSignIn(1, true);
+                        }
+                    }
+                    else
+                    {
+                        Guide.ShowSignIn(1, true);
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public int currentScore = 0;
+        public int oldScore = 0;
+        public string scoreString = "";
+
+        public void set(Game1 game1)
+        {
+            state = State.preGame;
+            preGameState = PreGameState.controllers;
+        }
+
+        public void updatePreGame(Game1 game1)
+        {
+            bool flag = game1.experience.equipState == Experience.EquipState.easy;
+            
+            if (flag)
+            {
+                game1.experience.equipState = Experience.EquipState.none;
+            }
+            switch (preGameState)        
+            {
+                case (PreGameState.controllers):
+                    game1.chooseControllers.update(game1);
+                    flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
+                    if (flag)
+                    {
+                        game1.sounds.menu.scroll.play(game1.music);
+                        preGameState = PreGameState.play;
+                    }
+                    else
+                    {
+                        flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                        if (flag)
+                        {
+                            game1.sounds.menu.back.play(game1.music);
+                            game1.gameState.generalState = GameState.GeneralState.mainMenu;
+                            game1.mainMenu.set();
+                            game1.music.playMenu();
+                        }
+                    }                    
+                    break;
+                case (PreGameState.play):
+                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                    if (flag)
+                    {
+                        game1.sounds.menu.back.play(game1.music);
+                        game1.gameState.generalState = GameState.GeneralState.mainMenu;
+                        game1.mainMenu.set();
+                        game1.music.playMenu();
+                    }
+                    else
+                    {
+                        flag = (game1.pad[0].Buttons.A == ButtonState.Pressed && game1.oldPad[0].Buttons.A == ButtonState.Released);
+                        if (flag)
+                        {
+                            game1.aiming.set(game1);
+                            enemiesBeaten = 0;
+                            oldEnemiesBeaten = 0;
+                            shipsRevived = 0;
+                            oldShipsRevived = 0;
+                            awardUnlocked.set();
+                            game1.revive.set();
+                            game1.enemy.set(game1.score);
+                            currentScore = 0;
+                            rewriteScores();
+                            state = State.playing;
+
+                            flag = !game1.padAlive[1];
+                            if (flag)
+                            {
+                                game1.experience.equipState = Experience.EquipState.easy;
+                            }
+                        
+                            game1.music.playAction();
+                            game1.kube.set(game1);
+                            game1.purpleKube.set(game1);
+                            game1.purpleKube.setNoPlayer3(game1); 
+                            game1.buildings.set(game1);
+                            game1.background.setBuildings();
+                            game1.laserBeam.set(game1);
+                            game1.psychic.set();
+                            game1.ships.set();
+                            game1.numbers.set();
+                            game1.bombs.set(); 
+                        }
+                        else
+                        {
+                            flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
+                            if (flag)
+                            {
+                                game1.sounds.menu.scroll.play(game1.music);
+                                preGameState = PreGameState.highScore;
+                            }
+                            else
+                            {
+                                flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
+                                if (flag)
+                                {
+                                    game1.sounds.menu.scroll.play(game1.music);
+                                    preGameState = PreGameState.controllers;
+                                }
+                                else
+                                {
+                                    flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
+                                    if (flag)
+                                    {
+                                        game1.theTheater.setTutorials(game1.music.soundOn);
+                                        game1.gameState.generalState = GameState.GeneralState.tutorial;
+                                        game1.tutorials.state = Tutorials.State.Menu;
+                                        game1.tutorials.majorState = Tutorials.MajorState.Kinetic;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case (PreGameState.highScore):
+                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                    if (flag)
+                    {
+                        game1.sounds.menu.back.play(game1.music);
+                        game1.gameState.generalState = GameState.GeneralState.mainMenu;
+                        game1.mainMenu.set();
+                        game1.music.playMenu();
+                    }
+                    else
+                    {
+                        flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
+                        if (flag)
+                        {
+                            sendHighScore(game1);
+                        }
+                        else
+                        {
+                            flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
+                            if (flag)
+                            {
+                                game1.sounds.menu.scroll.play(game1.music);
+                                preGameState = PreGameState.play;
+                            }
+                            else
+                            {
+                                flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
+                                if (flag)
+                                {
+                                    game1.sounds.menu.scroll.play(game1.music);
+                                    preGameState = PreGameState.expStore;
+                                    game1.experience.set(game1); 
+                                }                   
+                            }
+                        } 
+                    }
+                    break;
+                case (PreGameState.expStore):
+                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                    if (flag)
+                    {
+                        game1.sounds.menu.back.play(game1.music);
+                        game1.gameState.generalState = GameState.GeneralState.mainMenu;
+                        game1.mainMenu.set();
+                        game1.music.playMenu();
+                    }
+                    else
+                    {
+                        flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
+                        if (flag)
+                        {
+                            game1.sounds.menu.scroll.play(game1.music);
+                            preGameState = PreGameState.highScore;
+                        }
+                        else
+                        {
+                            flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
+                            if (flag)
+                            {
+                                game1.sounds.menu.scroll.play(game1.music);
+                                preGameState = PreGameState.awards;
+
+                                game1.preGame.setAward();
+                                game1.preGame.set(game1);
+                            }
+                            else
+                            {
+                                game1.experience.update(game1);
+                            }
+                        }
+                    }
+                    break;
+                case (PreGameState.awards):
+                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                    if (flag)
+                    {
+                        game1.sounds.menu.back.play(game1.music);
+                        game1.gameState.generalState = GameState.GeneralState.mainMenu;
+                        game1.mainMenu.set();
+                        game1.music.playMenu();
+                    }
+                    else
+                    {
+                        flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
+                        if (flag)
+                        {
+                            switch (game1.preGame.columnState)
+                            {
+                                case (PreGame.ColumnState.one):
+                                    switch (game1.preGame.column[0].rowState)
+                                    {
+                                        case (PreGame.RowState.one):
+                                            flag = game1.preGame.column[0].box[0].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 0);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.two):
+                                            flag = game1.preGame.column[0].box[1].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 1);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.three):
+                                            flag = game1.preGame.column[0].box[2].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 2);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.four):
+                                            flag = game1.preGame.column[0].box[3].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 3);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.five):
+                                            flag = game1.preGame.column[0].box[4].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 4);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.six):
+                                            flag = game1.preGame.column[0].box[5].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 0, 5);
+                                            }
+                                            break;
+                                    }
+                                    break;
+                                case (PreGame.ColumnState.two):
+                                    switch (game1.preGame.column[1].rowState)
+                                    {
+                                        case (PreGame.RowState.one):
+                                            flag = game1.preGame.column[1].box[0].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 0);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.two):
+                                            flag = game1.preGame.column[1].box[1].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 1);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.three):
+                                            flag = game1.preGame.column[1].box[2].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 2);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.four):
+                                            flag = game1.preGame.column[1].box[3].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 3);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.five):
+                                            flag = game1.preGame.column[1].box[4].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 4);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.six):
+                                            flag = game1.preGame.column[1].box[5].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 1, 5);
+                                            }
+                                            break;
+                                    }
+                                    break;
+                                case (PreGame.ColumnState.three):
+                                    switch (game1.preGame.column[2].rowState)
+                                    {
+                                        case (PreGame.RowState.one):
+                                            flag = game1.preGame.column[2].box[0].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 0);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.two):
+                                            flag = game1.preGame.column[2].box[1].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 1);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.three):
+                                            flag = game1.preGame.column[2].box[2].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 2);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.four):
+                                            flag = game1.preGame.column[2].box[3].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 3);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.five):
+                                            flag = game1.preGame.column[2].box[4].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 4);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.six):
+                                            flag = game1.preGame.column[2].box[5].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 2, 5);
+                                            }
+                                            break;
+                                    }
+                                    break;
+                                case (PreGame.ColumnState.four):
+                                    switch (game1.preGame.column[3].rowState)
+                                    {
+                                        case (PreGame.RowState.one):
+                                            flag = game1.preGame.column[3].box[0].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 0);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.two):
+                                            flag = game1.preGame.column[3].box[1].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 1);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.three):
+                                            flag = game1.preGame.column[3].box[2].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 2);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.four):
+                                            flag = game1.preGame.column[3].box[3].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 3);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.five):
+                                            flag = game1.preGame.column[3].box[4].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 4);
+                                            }
+                                            break;
+                                        case (PreGame.RowState.six):
+                                            flag = game1.preGame.column[3].box[5].unlocked;
+                                            if (flag)
+                                            {
+                                                sendAward(game1, 3, 5);
+                                            }
+                                            break;
+                                    }
+                                    break;
+                            }
+                        } 
+                        else
+                        {
+                            flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
+                            if (!flag)
+                            {
+                                flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
+                                if (flag)
+                                {
+                                    game1.sounds.menu.scroll.play(game1.music);
+                                    preGameState = PreGameState.expStore;
+                                    game1.experience.set(game1); 
+                                }
+                                else
+                                {
+                                    game1.preGame.updateSelector(game1);
+                                }  
+                            }                            
+                        }
+                    }
+                    break;
+            }
+        }
+
+        public void update(Game1 game1)
+        {
+            switch (state)
+            {
+                case (State.preGame):
+                    updatePreGame(game1);                                        
+                    break;
+                case (State.difficulty):
+                    difficulty.updateDifficulty(game1); 
+                break;
+                case (State.playing):
+                    bool flag = ((game1.pad[0].Buttons.Start == ButtonState.Pressed && game1.oldPad[0].Buttons.Start == ButtonState.Released) || !game1.pad[0].IsConnected || Guide.IsVisible);
+                    if (flag)
+                    {
+                        state = State.paused;
+                    }
+                    else
+                    {
+                        switch (game1.purpleKube.state)
+                        {
+                            case (PurpleKube.State.onFloor):
+                                flag = game1.purpleKube.startJump(game1);  
+                                if (!flag)
+                                {
+                                    game1.purpleKube.moveLeftAndRight(game1);
+                                }
+                                break;
+                            case (PurpleKube.State.jumping):
+                                flag = game1.purpleKube.updateJump(game1);
+                                if (flag)
+                                {
+                                    currentScore = currentScore + 500;  
+                                    game1.numbers.p_500.spawnOne(game1.purpleKube.rect.X, game1.purpleKube.rect.Bottom);
+                                }
+                                break;
+                            case (PurpleKube.State.particles):
+                                flag = game1.purpleKube.particle.update();
+                                break;
+                        }
+
+//KineticKube AI
+                        switch (game1.kube.state)
+                        {
+                            case (KineticKube.State.onFloor): 
+                                flag = game1.kube.startJump(game1); 
+                                if (!flag)
+                                {
+                                    game1.kube.moveLeftAndRight(game1); 
+                                }
+                                break;
+                            case (KineticKube.State.jumping): 
+                                flag = game1.kube.updateJump(game1);
+                                if (flag)
+                                {
+                                    currentScore = currentScore + 500;  
+                                    game1.numbers.p_500.spawnOne(game1.kube.rect.X, game1.kube.rect.Bottom);
+                                }
+                                break;
+                            case (KineticKube.State.particles): 
+                                flag = game1.kube.particle.update();
+                                if (!flag)
+                                {
+                                    game1.sounds.stopSurvivalKinetic();
+                                    game1.sounds.stopSingleKinetic(); 
+                                    flag = enemiesBeaten > game1.score.sKineticHighScores.enemiesBeaten;
+                                    if (flag)
+                                    {
+                                        game1.score.sKineticHighScores.enemiesBeaten = enemiesBeaten;
+                                    }
+
+                                    stateDecision = game1.score.sKineticCheckHighScores(currentScore, game1);
+
+                                    flag = (stateDecision == 0);
+                                    if (flag)
+                                    {
+                                        state = State.preGame;
+                                    }
+                                    else
+                                    {
+                                        flag = (stateDecision == 1);
+                                        if (flag)
+                                        {
+                                            game1.sounds.score.clapping.playSoundEffectLoud(game1.music);
+                                            state = State.preGame;
+                                        } 
+                                        else
+                                        {
+                                            flag = (stateDecision == 2);
+                                            if (flag)
+                                            {
+                                                game1.sounds.score.cheer.playSoundEffectLoud(game1.music);
+                                                state = State.preGame;
+                                            }
+                                        }
+                                    }                                    
+                                }
+                                break;
+                        }
+
+                        game1.buildings.spawn(game1);
+                        flag = game1.kube.alive;
+                        if (flag)
+                        {
+                            game1.buildings.move(game1);
+                        }
+
+                        game1.aiming.update(game1, 3);
+                        game1.ships.update(game1, 1);
+                        game1.revive.update(game1);
+                        game1.enemy.updateBullets(game1);
+                        game1.enemy.update(game1); 
+                        game1.psychic.update(game1);
+                        game1.enemy.updateHealth(game1);
+                        game1.bombs.updateBombs(game1); 
+                        game1.background.updateBuilding();
+                        game1.background.changeColor();
+                        game1.background.moveBuildings();  
+                        game1.enemy.updateExplosion(game1.kube.rect, game1.ships.rect);
+                        game1.laserBeam.update(game1);
+
+                        game1.kube.updateHealth(game1);
+                        game1.kube.updatePain();   
+
+                        game1.purpleKube.updateHealth(game1);
+                        game1.purpleKube.updatePain(); 
+                        
+                        rewriteScores(); 
+                        game1.numbers.update();
+
+                        flag = (game1.preGame.checkDevScore(game1) != 0);
+                        //check for award for devscore, and if one is awarded, spawn award
+                        if (flag)
+                        {
+                            awardUnlocked.setSpawn();
+                            game1.experience.addExp450(game1);
+                        }
+
+                        flag = (game1.preGame.checkEnemiesInGame(game1) != 0);
+                        if (flag)
+                        {
+                            awardUnlocked.setSpawn();
+                            game1.experience.addExp100(game1);
+                        }
+
+                        flag = (game1.preGame.checkHighScores(game1) != 0);
+                        if (flag)
+                        {
+                            awardUnlocked.setSpawn();
+                            game1.experience.addExp50(game1);
+                        }
+
+                        flag = (game1.preGame.checkRevivals(game1) != 0);
+                        if (flag)
+                        {
+                            awardUnlocked.setSpawn();
+                            game1.experience.addExp200(game1);
+                        }                      
+
+                        game1.score.writeExp.update(game1.score);
+                        awardUnlocked.spawn(game1);
+                        awardUnlocked.update(); 
+                    }
+                break;
+                case (State.paused):
+                    game1.options.updatePause(game1);
+                 break;
+            }
+        }
+
+        public void rewriteScores()
+        {
+            bool flag = (oldScore != currentScore);
+            if (flag)
+            {
+                oldScore = currentScore;
+                scoreString = "Score: " + currentScore.ToString(); 
+                try
+                {
+                    foreach (SignedInGamer gamer in Gamer.SignedInGamers)
+                    {
+                        gamer.Presence.PresenceMode = (GamerPresenceMode)26;   
+                        gamer.Presence.PresenceValue = currentScore; 
+                    }
+
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        public void draw(SpriteBatch spriteBatch, Game1 game1)
+        {
+            switch (state)
+            {
+                case (State.preGame):
+                    game1.preGame.drawMultiPlayerKinetic(spriteBatch, preGameState);
+                    switch (preGameState)        
+                    {
+                        case (PreGameState.controllers):
+                            game1.chooseControllers.drawControllersKinetic(spriteBatch);
+                        break;
+                        case (PreGameState.play):
+
+                        break;
+                        case (PreGameState.highScore):
+                            game1.score.drawKineticScores(spriteBatch);
+                        break;
+                        case (PreGameState.expStore):
+                            game1.experience.draw(spriteBatch); 
+                        break;
+                        case (PreGameState.awards):
+                        break;
+                    }
+                    break;
+                case (State.difficulty):
+                    spriteBatch.Draw(difficulty.texture, fullRect, Color.White);
+                break;
+                case (State.playing):
+                //draw building/beam
+                    game1.background.drawBuildings(spriteBatch);
+                    game1.buildings.draw(spriteBatch); 
+                    game1.laserBeam.draw(spriteBatch);
+                //draws the enemies and Green Kube and Purple Kube
+                    game1.ships.draw(spriteBatch);
+                    game1.kube.draw(spriteBatch);
+                    game1.purpleKube.draw(spriteBatch);
+                    game1.enemy.drawEnemies(spriteBatch);
+                
+                //draw bombs/aiming mechanism
+                    game1.psychic.draw(spriteBatch);
+                    game1.bombs.draw(spriteBatch); 
+                    game1.aiming.draw(spriteBatch); 
+                    
+                    drawTextBackground(spriteBatch, scoreVector, scoreString); 
+                    spriteBatch.DrawString(scoreFont, scoreString, scoreVector, Color.White);
+
+                    drawTextBackground(spriteBatch, game1.score.writeExp.expVector, game1.score.writeExp.expString);
+                    spriteBatch.DrawString(scoreFont, game1.score.writeExp.expString, game1.score.writeExp.expVector, Color.White);
+
+
+
+                    game1.revive.draw(spriteBatch);
+
+                    game1.numbers.draw(spriteBatch); 
+                    if (awardUnlocked.alive)
+                    {
+                        spriteBatch.Draw(awardUnlocked.texture, awardUnlocked.rect, Color.White); 
+                    }
+                break;
+                case (State.paused):
+                break;
+            }
+        }
+
+        public void drawTextBackground(SpriteBatch spriteBatch, Vector2 back, string text)
+        {
+            back.X = back.X - 2f;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.X = back.X + 1f;
+            back.Y = back.Y - 1f;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y + 2;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y - 1;
+            back.X = back.X + 3;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y - 1;
+            back.X = back.X - 1;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y + 2;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y + 1;
+            back.X = back.X - 1;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+            back.Y = back.Y - 4;
+            spriteBatch.DrawString(scoreFont, text, back, Color.Black);
+        }
+
+        public struct Difficulty
+        {
+            public Texture2D texture;
+        
+            public void load(ContentManager content)
+            {
+                texture = content.Load<Texture2D>("SingleKinetic\\skDifficulty");
+            }
+        
+            public bool updateDifficulty(Game1 game1)
+            {
+                bool flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
+                if (flag)
+                {
+                    game1.multiPlayerKinetic.state = State.playing; 
+                    game1.music.playAction();
+                }
+                else
+                {
+                    flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
+                    if (flag)
+                    {
+                        game1.multiPlayerKinetic.state = State.playing;
+                        game1.experience.equipState = Experience.EquipState.easy;
+                        game1.music.playAction();
+                    }
+                    else
+                    {
+                        flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
+                        if (flag)
+                        {
+                            game1.multiPlayerKinetic.state = State.preGame;
+                        }
+                    }
+                }
+                return false;
+            }
+        }        
+
+        public struct AwardUnlocked
+        {
+            public Texture2D texture;
+            public Rectangle rect;
+            public bool alive;
+            public int speed;
+            public bool readyToSpawn;
+
+            public void load(ContentManager content)
+            {
+                texture = content.Load<Texture2D>("Award\\awardUnlocked");
+                rect = new Rectangle(0, 0, texture.Width, texture.Height);
+                rect.Y = 640 - rect.Height;
+                speed = 14; 
+            }
+
+            public void set()
+            {
+                alive = false;
+                readyToSpawn = false;
+            }
+
+            public void setSpawn()
+            {
+                readyToSpawn = true;
+            }
+
+            public bool spawn(Game1 game1)
+            {
+                bool flag = (readyToSpawn);
+                if (flag)
+                {
+                    flag = !alive;
+                    if (flag)
+                    {
+                        game1.sounds.score.laughing.playSoundEffectLoud(game1.music);
+                        readyToSpawn = false; 
+                        alive = true;
+                        rect.X = 1280;
+                        return true;
+                    }
+                }
+                return false;
+            }
+
+            public void update()
+            {
+                bool flag = alive;
+                if (flag)
+                {
+                    rect.X = rect.X - speed;
+                    flag = rect.Right > 0;
+                    if (!flag)
+                    {
+                        alive = false;
+                    }
+                }
+            }
+        }
+    }
+}
