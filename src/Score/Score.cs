@@ -11,6 +11,14 @@ namespace Kinetic_Kube_S_Xbox
         //Number of high scores
         public int numHighScores = 8;
 
+        //What the high score checks return
+        public static class HighScoresCheck
+        {
+            public const int noHighScores = 0;
+            public const int loosingExp = 1;
+            public const int singleSurvival = 2;
+        }
+
         //For writing experience
         public WriteExp writeExp;
 
