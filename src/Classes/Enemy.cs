@@ -674,6 +674,7 @@ namespace Kinetic_Kube_S_Xbox
                         game1.sounds.enemies.explode.play(game1.music);
                         game1.experience.addExp2(game1);
                         game1.singleKinetic.enemiesBeaten++;
+                        game1.multiPlayerKinetic.enemiesBeaten++;
                         decreaseSpawnTimer();
                         enemies[i].healthbar.health = 0;
                         enemies[i].state = State.particles;

@@ -691,6 +691,7 @@ namespace Kinetic_Kube_S_Xbox
                             else if (bomb[i].rect.Y > 720)
                             {
                                 bomb[i].alive = false;
+                                bomb[i].bombState = BombState.waiting;
                             }
                         }
                     }

@@ -602,7 +602,7 @@ namespace Kinetic_Kube_S_Xbox
                                 break;
                             case (KineticKube.State.particles): 
                                 flag = game1.kube.particle.update();
-                                if (!flag)
+                                if (flag)
                                 {
                                     game1.sounds.stopSurvivalKinetic();
                                     game1.sounds.stopSingleKinetic(); 
@@ -670,6 +670,11 @@ namespace Kinetic_Kube_S_Xbox
                         
                         rewriteScores(); 
                         game1.numbers.update();
+
+                        //the awards read this round's score, kills and revives
+                        game1.singleKinetic.currentScore = currentScore;
+                        game1.singleKinetic.enemiesBeaten = enemiesBeaten;
+                        game1.singleKinetic.shipsRevived = shipsRevived;
 
                         flag = (game1.preGame.checkDevScore(game1) != 0);
                         //check for award for devscore, and if one is awarded, spawn award

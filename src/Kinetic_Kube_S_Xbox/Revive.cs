@@ -122,6 +122,7 @@ namespace Kinetic_Kube_S_Xbox
 								{
                                     game1.experience.addExp10(game1);
 									game1.singleKinetic.shipsRevived += 1;
+									game1.multiPlayerKinetic.shipsRevived += 1;
 									alive = false;
                                     game1.ships.set();
                                     game1.sounds.ships.respawn.play(game1.music);
@@ -142,6 +143,7 @@ namespace Kinetic_Kube_S_Xbox
 								{
                                     game1.experience.addExp10(game1);
 									game1.singleKinetic.shipsRevived += 1;
+									game1.multiPlayerKinetic.shipsRevived += 1;
                                     alive = false;
                                     game1.ships.set();
                                     game1.sounds.ships.respawn.play(game1.music);
@@ -163,6 +165,7 @@ namespace Kinetic_Kube_S_Xbox
 								{
                                     game1.experience.addExp10(game1);
 									game1.singleKinetic.shipsRevived += 1;
+									game1.multiPlayerKinetic.shipsRevived += 1;
 									alive = false;
                                     game1.ships.set();
                                     game1.sounds.ships.respawn.play(game1.music);

@@ -269,6 +269,10 @@ namespace Kinetic_Kube_S_Xbox
 
             rewrite();
 
+            //a new high score is saved, with or without the name prompt
+            if (bestBeaten || scoreBeaten)
+                storageManager.waitingToSave = true;
+
             if (bestBeaten == true)
             {
                 if (hasPlayerChangedTheirName() == false)
@@ -401,6 +405,10 @@ namespace Kinetic_Kube_S_Xbox
             }
 
             rewriteJump();
+
+            //a new high score is saved, with or without the name prompt
+            if (bestBeaten || scoreBeaten)
+                storageManager.waitingToSaveJump = true;
 
             if (bestBeaten == true)
             {
@@ -540,6 +548,10 @@ namespace Kinetic_Kube_S_Xbox
             }
 
             rewriteSingleSurvival();
+
+            //a new high score is saved, with or without the name prompt
+            if (bestBeaten || scoreBeaten)
+                storageManager.waitinToSaveSingleSurvival = true;
 
             if (bestBeaten == true)
             {

@@ -305,6 +305,7 @@ namespace Kinetic_Kube_S_Xbox
                                             {
                                                 game1.sounds.stopSingleJump();
                                                 stateDecision = game1.score.checkJumpHighScores(currentScore, game1);
+                                                equipment.writeExp(game1); //this will update the exp points
                                                 if (stateDecision == 0)
                                                 {
                                                     state = State.preGame;
@@ -341,6 +342,7 @@ namespace Kinetic_Kube_S_Xbox
                                     if (checkJumpAchievements(game1))
                                     {
                                         game1.score.storageManager.waitingToSave = true;
+                                        game1.score.storageManager.waitingToSaveJump = true;
                                     }
                                     awardUnlocked.spawn(game1);
                                     awardUnlocked.update();
@@ -428,6 +430,7 @@ namespace Kinetic_Kube_S_Xbox
                                         if (checkJumpAchievements(game1))
                                         {
                                             game1.score.storageManager.waitingToSave = true;
+                                            game1.score.storageManager.waitingToSaveJump = true;
                                         }
                                         awardUnlocked.spawn(game1);
                                         awardUnlocked.update();

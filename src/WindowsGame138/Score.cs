@@ -987,7 +987,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        if (!game1.planes.update(game1))
+                        if (game1.planes.update(game1))
                         {
                             game1.sounds.stopSurvivalKinetic();
                             stateDecision = game1.score.checkSingleSurvivalHighScores(currentScore, game1);
