@@ -15,13 +15,18 @@ namespace KineticKubeS.Tests
 {
     // The one Game1 of the test run (MonoGame keeps one running game per process), started as a player starts it:
     // the splash plays through, then Start on a plugged-in controller picks the main player and opens the main menu.
+    // Frames are Game1.Update itself; Step leaves out the drawing, which software rendering makes slow, and
+    // Game.RunOneFrame does a whole frame.
     public class GameFixture : IDisposable
     {
         public readonly Game1 Game;
-        public readonly Controller Controller;
+        public readonly Controller[] Controllers = new Controller[4];
         public readonly string SaveFolder;
         public readonly List<Splash.State> SplashStates = new List<Splash.State>();
         public readonly GameState.GeneralState AfterStart;
+
+        readonly MethodInfo update = typeof(Game1).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
+        TimeSpan totalTime;
 
         public GameFixture()
         {
@@ -30,7 +35,7 @@ namespace KineticKubeS.Tests
 
             Game = new Game1();
             Game.RunOneFrame();
-            Controller = new Controller(Game);
+            Controllers[0] = new Controller(Game);
 
             for (int frame = 0; frame < 3000; frame++)
             {
@@ -41,61 +46,95 @@ namespace KineticKubeS.Tests
                 Game.RunOneFrame();
             }
 
-            Controller.Hold(Buttons.Start, true);
-            Game.RunOneFrame();
-            Controller.Hold(Buttons.Start, false);
+            Press(Buttons.Start);
             AfterStart = Game.gameState.generalState;
-            Frames(3);
+            Step(3);
         }
 
-        public void Frames(int count)
+        public void Step(int count = 1)
         {
             for (int i = 0; i < count; i++)
-                Game.RunOneFrame();
-        }
-
-        // Back on the main menu, as B from a pre-game screen leaves it.
-        public void ToMainMenu()
-        {
-            Guide.IsTrialMode = true;
-            Game.theTheater.pauseGame = false;
-            Game.gameState.generalState = GameState.GeneralState.mainMenu;
-            Game.mainMenu.set();
-            Frames(2);
-        }
-
-        // One frame of a screen, driven the way Game1.Update drives it: player i's pad holds the buttons now, and
-        // held nothing the frame before.
-        public void Press(Action<Game1> update, params Buttons[] buttons)
-        {
-            PressOn(0, update, buttons);
-        }
-
-        public void PressOn(int player, Action<Game1> update, params Buttons[] buttons)
-        {
-            Game.oldPad[player] = Idle();
-            Game.pad[player] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, buttons);
-            update(Game);
-            Game.oldPad[player] = Game.pad[player];
-        }
-
-        // Frames of a screen with no button held, until done says so; false if it never did.
-        public bool Until(Action<Game1> update, Func<Game1, bool> done, int maxFrames)
-        {
-            for (int i = 0; i < maxFrames; i++)
             {
-                if (done(Game))
-                    return true;
-                for (int player = 0; player < 4; player++)
-                    Game.pad[player] = Game.oldPad[player] = Idle();
-                update(Game);
+                totalTime += TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+                update.Invoke(Game, new object[] { new GameTime(totalTime, TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60)) });
+            }
+        }
+
+        // Frames until done says so; false if it never did.
+        public bool StepUntil(Func<Game1, bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(Game); i++)
+                Step();
+            return done(Game);
+        }
+
+        // A player who jumps the kube off each platform's far end, until done says so; false if it never did.
+        public bool JumpUntil(Func<Game1, bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(Game); i++)
+            {
+                bool jump = false;
+                if (Game.kube.state == KineticKube.State.onFloor)
+                    foreach (Buildings.PlatForm platform in Game.buildings.platforms)
+                        if (platform.alive && platform.rect.Left <= Game.kube.rect.Right && platform.rect.Right >= Game.kube.rect.Left && platform.rect.Right - Game.kube.rect.Right < 80)
+                            jump = true;
+                if (jump)
+                    Press(Buttons.A);
+                else
+                    Step();
             }
             return done(Game);
         }
 
-        public static GamePadState Idle()
+        // A press of player one's controller: held for a frame, then let go.
+        public void Press(Buttons button)
         {
-            return new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, new Buttons[0]);
+            PressOn(0, button);
+        }
+
+        public void PressOn(int player, Buttons button)
+        {
+            if (Controllers[player] == null)
+                Controllers[player] = new Controller(Game);
+            Controllers[player].Hold(button, true);
+            Step();
+            Controllers[player].Hold(button, false);
+            Step();
+        }
+
+        // Back on the main menu of the unpaid game, as B from a pre-game screen leaves it.
+        public void ToMainMenu()
+        {
+            Guide.IsTrialMode = true;
+            Game.trialOn = true;
+            Game.theTheater.pauseGame = false;
+            Game.gameState.generalState = GameState.GeneralState.mainMenu;
+            Game.mainMenu.set();
+            Step(2);
+        }
+
+        // The game bought: the Guide says so and Game1.Update takes it on its next frame.
+        public void Unlock()
+        {
+            Guide.IsTrialMode = false;
+            Step();
+        }
+
+        // On the main menu: once its platform has come to rest, each button pressed in turn.
+        public void MenuPresses(params Buttons[] presses)
+        {
+            foreach (Buttons button in presses)
+            {
+                Assert.True(StepUntil(g => g.mainMenu.platformRect.X >= 102 && !g.mainMenu.platformStruct.moving, 300));
+                Press(button);
+            }
+        }
+
+        // From the main menu: the D-pad moves, then A on the entry reached.
+        public void EnterFromMenu(params Buttons[] moves)
+        {
+            MenuPresses(moves);
+            MenuPresses(Buttons.A);
         }
 
         public void Dispose()
