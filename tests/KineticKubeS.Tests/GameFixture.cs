@@ -157,6 +157,7 @@ namespace KineticKubeS.Tests
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int AttachVirtual(int type, int axes, int buttons, int hats);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate IntPtr JoystickOpen(int deviceIndex);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int SetVirtualButton(IntPtr joystick, int button, byte value);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] delegate int SetVirtualAxis(IntPtr joystick, int axis, short value);
 
         static readonly Dictionary<Buttons, int> sdlButtons = new Dictionary<Buttons, int>
         {
@@ -167,6 +168,7 @@ namespace KineticKubeS.Tests
         readonly object platform;
         readonly MethodInfo pumpEvents;
         readonly SetVirtualButton setButton;
+        readonly SetVirtualAxis setAxis;
         readonly IntPtr joystick;
 
         public Controller(Game game)
@@ -175,10 +177,18 @@ namespace KineticKubeS.Tests
             platform = typeof(Game).GetField("Platform", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(game);
             pumpEvents = platform.GetType().GetMethod("SdlRunLoop", BindingFlags.Instance | BindingFlags.NonPublic);
             setButton = Marshal.GetDelegateForFunctionPointer<SetVirtualButton>(NativeLibrary.GetExport(sdl, "SDL_JoystickSetVirtualButton"));
+            setAxis = Marshal.GetDelegateForFunctionPointer<SetVirtualAxis>(NativeLibrary.GetExport(sdl, "SDL_JoystickSetVirtualAxis"));
 
             // type 1 is SDL_JOYSTICK_TYPE_GAMECONTROLLER: 6 axes, 15 buttons in SDL's game controller order
             int device = Marshal.GetDelegateForFunctionPointer<AttachVirtual>(NativeLibrary.GetExport(sdl, "SDL_JoystickAttachVirtual"))(1, 6, 15, 0);
             joystick = Marshal.GetDelegateForFunctionPointer<JoystickOpen>(NativeLibrary.GetExport(sdl, "SDL_JoystickOpen"))(device);
+            pumpEvents.Invoke(platform, null);
+        }
+
+        // The right trigger, axis 5 in SDL's game controller order.
+        public void HoldRightTrigger(bool down)
+        {
+            setAxis(joystick, 5, (short)(down ? 32767 : 0));
             pumpEvents.Invoke(platform, null);
         }
 

@@ -1,0 +1,102 @@
+using System.Linq;
+using Kinetic_Kube_S_Xbox;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace KineticKubeS.Tests
+{
+    // Jobs 4 and 7: Single Survival and Multi Survival, unlocked, from the main menu to game over.
+    [Collection("Game")]
+    public class SurvivalTests
+    {
+        readonly GameFixture fixture;
+
+        public SurvivalTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void SingleSurvivalRoundEndsWhenThePlanesAreDownAndRecordsItsScore()
+        {
+            Game1 game = fixture.Game;
+            fixture.ToMainMenu();
+            fixture.Unlock();
+            fixture.EnterFromMenu(Buttons.DPadDown);
+            Assert.Equal(GameState.GeneralState.singlePlayerSurvival, game.gameState.generalState);
+            Assert.Equal(SingleSurvival.PreGameState.expStore, game.singleSurvival.preGame.preGameState);
+
+            fixture.Press(Buttons.DPadDown);
+            fixture.Press(Buttons.DPadDown);
+            fixture.Press(Buttons.DPadDown);
+            Assert.Equal(SingleSurvival.PreGameState.Play, game.singleSurvival.preGame.preGameState);
+            fixture.Press(Buttons.A);
+            Assert.Equal(SingleSurvival.State.playing, game.singleSurvival.state);
+            game.RunOneFrame();
+
+            Assert.True(fixture.StepUntil(g => g.singleSurvival.state != SingleSurvival.State.playing, 60000));
+            Assert.Equal(SingleSurvival.State.preGame, game.singleSurvival.state);
+            Assert.All(game.planes.player, plane => Assert.NotEqual(Planes.PlaneState.alive, plane.state));
+            Assert.True(game.singleSurvival.currentScore > 0);
+            Assert.Contains(game.singleSurvival.currentScore, game.score.singleSurvivalScores.score);
+            game.RunOneFrame();
+            fixture.ToMainMenu();
+        }
+
+        [Fact]
+        public void MultiSurvivalRoundWithTwoPlayersEndsWhenThePlanesAreDown()
+        {
+            Game1 game = fixture.Game;
+            fixture.ToMainMenu();
+            fixture.Unlock();
+            fixture.EnterFromMenu(Buttons.DPadRight, Buttons.DPadDown);
+            Assert.Equal(GameState.GeneralState.multiSurvival, game.gameState.generalState);
+            Assert.Equal(MultiSurvival.PreGameState.controllers, game.multiSurvival.preGame.preGameState);
+
+            fixture.PressOn(1, Buttons.X);
+            Assert.True(game.padAlive[1]);
+            for (int i = 0; i < 4; i++)
+                fixture.Press(Buttons.DPadDown);
+            Assert.Equal(MultiSurvival.PreGameState.Play, game.multiSurvival.preGame.preGameState);
+            fixture.Press(Buttons.A);
+            fixture.Step();
+            Assert.Equal(MultiSurvival.State.playing, game.multiSurvival.state);
+            Assert.False(game.planes.player[1].aiControlled);
+            game.RunOneFrame();
+
+            Assert.True(fixture.StepUntil(g => g.multiSurvival.state != MultiSurvival.State.playing, 60000));
+            Assert.Equal(MultiSurvival.State.preGame, game.multiSurvival.state);
+            Assert.All(game.planes.player, plane => Assert.NotEqual(Planes.PlaneState.alive, plane.state));
+            Assert.True(game.multiSurvival.currentScore > 0);
+            Assert.Contains(game.multiSurvival.currentScore, game.score.singleSurvivalScores.score);
+            game.RunOneFrame();
+            fixture.Press(Buttons.Y);
+            fixture.ToMainMenu();
+        }
+
+        [Fact]
+        public void SurvivalHighScoresRankTheBestALowerPlaceOrNoPlace()
+        {
+            Game1 game = fixture.Game;
+            Score score = game.score;
+            for (int i = 0; i < score.numSurvivalHighScores; i++)
+            {
+                score.singleSurvivalScores.score[i] = (score.numSurvivalHighScores - i) * 100;
+                score.singleSurvivalScores.name[i] = "Rank " + i;
+            }
+            score.playersName = "Pilot";
+
+            Assert.Equal(Score.HighScoresCheck.noHighScores, score.checkSingleSurvivalHighScores(100, game));
+            Assert.Equal(new[] { 800, 700, 600, 500, 400, 300, 200, 100 }, score.singleSurvivalScores.score);
+
+            Assert.Equal(Score.HighScoresCheck.loosingExp, score.checkSingleSurvivalHighScores(150, game));
+            Assert.Equal(new[] { 800, 700, 600, 500, 400, 300, 200, 150 }, score.singleSurvivalScores.score);
+            Assert.Equal("Pilot", score.singleSurvivalScores.name[7]);
+
+            Assert.Equal(Score.HighScoresCheck.singleSurvival, score.checkSingleSurvivalHighScores(801, game));
+            Assert.Equal(new[] { 801, 800, 700, 600, 500, 400, 300, 200 }, score.singleSurvivalScores.score);
+            Assert.Equal(new[] { "Pilot", "Rank 0", "Rank 1" }, score.singleSurvivalScores.name.Take(3));
+            fixture.Step(2);
+        }
+    }
+}
