@@ -70,7 +70,10 @@ namespace KineticKubeS.Tests
             Assert.True(game.multiSurvival.currentScore > 0);
             Assert.Contains(game.multiSurvival.currentScore, game.score.singleSurvivalScores.score);
             game.RunOneFrame();
+            for (int i = 0; i < 4; i++)
+                fixture.Press(Buttons.DPadUp);
             fixture.Press(Buttons.Y);
+            Assert.False(game.padAlive[1]);
             fixture.ToMainMenu();
         }
 

@@ -1,0 +1,84 @@
+using System.Linq;
+using Kinetic_Kube_S_Xbox;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace KineticKubeS.Tests
+{
+    // Job 6: Multi Kinetic, unlocked: players join with X, a round in which each drives a part, its score and awards.
+    [Collection("Game")]
+    public class MultiKineticTests
+    {
+        readonly GameFixture fixture;
+
+        public MultiKineticTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        void ToPreGame()
+        {
+            fixture.ToMainMenu();
+            fixture.Unlock();
+            fixture.EnterFromMenu(Buttons.DPadRight);
+            Assert.Equal(GameState.GeneralState.multiKinetic, fixture.Game.gameState.generalState);
+            Assert.Equal(MultiPlayerKinetic.PreGameState.controllers, fixture.Game.multiPlayerKinetic.preGameState);
+        }
+
+        [Fact]
+        public void RoundWithTwoPlayersShowsTheExplosionAndCountsItsOwnKills()
+        {
+            Game1 game = fixture.Game;
+            ToPreGame();
+            fixture.PressOn(1, Buttons.X);
+            Assert.True(game.padAlive[1]);
+            fixture.Press(Buttons.DPadDown);
+            fixture.Press(Buttons.A);
+            Assert.Equal(MultiPlayerKinetic.State.playing, game.multiPlayerKinetic.state);
+            game.score.sKineticHighScores.enemiesBeaten = 0;
+            game.singleKinetic.enemiesBeaten = 500;
+            game.RunOneFrame();
+
+            Assert.True(fixture.JumpUntil(g => g.kube.state == KineticKube.State.particles, 60000));
+            fixture.Step();
+            Assert.Equal(MultiPlayerKinetic.State.playing, game.multiPlayerKinetic.state);
+            game.RunOneFrame();
+            Assert.True(fixture.StepUntil(g => g.multiPlayerKinetic.state != MultiPlayerKinetic.State.playing, 600));
+            Assert.Equal(MultiPlayerKinetic.State.preGame, game.multiPlayerKinetic.state);
+
+            Assert.True(game.multiPlayerKinetic.currentScore > 0);
+            Assert.Contains(game.multiPlayerKinetic.currentScore, game.score.sKineticHighScores.score);
+            Assert.True(game.multiPlayerKinetic.enemiesBeaten > 0, "kills " + game.multiPlayerKinetic.enemiesBeaten + " score " + game.multiPlayerKinetic.currentScore);
+            Assert.Equal(game.multiPlayerKinetic.enemiesBeaten, game.score.sKineticHighScores.enemiesBeaten);
+            Assert.False(game.preGame.column[1].box[5].unlocked);
+            fixture.Press(Buttons.DPadUp);
+            fixture.Press(Buttons.Y);
+            Assert.False(game.padAlive[1]);
+            fixture.ToMainMenu();
+        }
+
+        [Fact]
+        public void PlayersJoinWithXAndPlayerOneDropsThemWithY()
+        {
+            Game1 game = fixture.Game;
+            ToPreGame();
+            fixture.Press(Buttons.Y);
+            fixture.PressOn(2, Buttons.X);
+            Assert.True(game.padAlive[1]);
+            Assert.Equal(Microsoft.Xna.Framework.PlayerIndex.Three, game.playerIndex[1]);
+            Assert.False(game.padAlive[2]);
+
+            fixture.PressOn(1, Buttons.X);
+            Assert.True(game.padAlive[2]);
+            Assert.Equal(Microsoft.Xna.Framework.PlayerIndex.Two, game.playerIndex[2]);
+            fixture.PressOn(1, Buttons.X);
+            Assert.False(game.padAlive[3]);
+
+            fixture.Press(Buttons.Y);
+            Assert.False(game.padAlive[1]);
+            Assert.False(game.padAlive[2]);
+            Assert.Equal(ChooseControllers.ChooseState.chooseTwo, game.chooseControllers.chooseState);
+            fixture.ToMainMenu();
+        }
+    }
+}
