@@ -68,6 +68,27 @@ namespace KineticKubeS.Tests
             return done(Game);
         }
 
+        // Frames at about the console's pace, for what runs on the clock (videos), until done; false if it never was.
+        public bool StepInRealTime(Func<Game1, bool> done, double maxSeconds)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done(Game) && clock.Elapsed.TotalSeconds < maxSeconds)
+            {
+                Step();
+                System.Threading.Thread.Sleep(16);
+            }
+            return done(Game);
+        }
+
+        // Player one holds a button (or pulls a trigger) for some frames.
+        public void HoldFor(Buttons button, int frames)
+        {
+            Controllers[0].Hold(button, true);
+            Step(frames);
+            Controllers[0].Hold(button, false);
+            Step();
+        }
+
         // A player who jumps the kube off each platform's far end, until done says so; false if it never did.
         public bool JumpUntil(Func<Game1, bool> done, int maxFrames)
         {
@@ -182,19 +203,17 @@ namespace KineticKubeS.Tests
             // type 1 is SDL_JOYSTICK_TYPE_GAMECONTROLLER: 6 axes, 15 buttons in SDL's game controller order
             int device = Marshal.GetDelegateForFunctionPointer<AttachVirtual>(NativeLibrary.GetExport(sdl, "SDL_JoystickAttachVirtual"))(1, 6, 15, 0);
             joystick = Marshal.GetDelegateForFunctionPointer<JoystickOpen>(NativeLibrary.GetExport(sdl, "SDL_JoystickOpen"))(device);
-            pumpEvents.Invoke(platform, null);
+            Hold(Buttons.LeftTrigger, false);
+            Hold(Buttons.RightTrigger, false);
         }
 
-        // The right trigger, axis 5 in SDL's game controller order.
-        public void HoldRightTrigger(bool down)
-        {
-            setAxis(joystick, 5, (short)(down ? 32767 : 0));
-            pumpEvents.Invoke(platform, null);
-        }
-
+        // A button, or a trigger (axes 4 and 5 in SDL's game controller order, released at their lowest value).
         public void Hold(Buttons button, bool down)
         {
-            setButton(joystick, sdlButtons[button], (byte)(down ? 1 : 0));
+            if (button == Buttons.LeftTrigger || button == Buttons.RightTrigger)
+                setAxis(joystick, button == Buttons.LeftTrigger ? 4 : 5, down ? short.MaxValue : short.MinValue);
+            else
+                setButton(joystick, sdlButtons[button], (byte)(down ? 1 : 0));
             pumpEvents.Invoke(platform, null);
         }
     }
