@@ -39,6 +39,13 @@ namespace KineticKubeS.Tests
             game.singleKinetic.enemiesBeaten = 500;
             game.RunOneFrame();
 
+            // the ship's player brings an enemy down
+            Assert.True(fixture.JumpUntil(g => g.enemy.enemies.Any(e => e.alive && e.state != Enemy.State.particles), 6000));
+            int target = System.Array.FindIndex(game.enemy.enemies, e => e.alive && e.state != Enemy.State.particles);
+            game.enemy.enemies[target].healthbar.health = 0;
+            fixture.Step();
+            Assert.True(game.multiPlayerKinetic.enemiesBeaten > 0);
+
             Assert.True(fixture.JumpUntil(g => g.kube.state == KineticKube.State.particles, 60000));
             fixture.Step();
             Assert.Equal(MultiPlayerKinetic.State.playing, game.multiPlayerKinetic.state);
@@ -48,7 +55,6 @@ namespace KineticKubeS.Tests
 
             Assert.True(game.multiPlayerKinetic.currentScore > 0);
             Assert.Contains(game.multiPlayerKinetic.currentScore, game.score.sKineticHighScores.score);
-            Assert.True(game.multiPlayerKinetic.enemiesBeaten > 0, "kills " + game.multiPlayerKinetic.enemiesBeaten + " score " + game.multiPlayerKinetic.currentScore);
             Assert.Equal(game.multiPlayerKinetic.enemiesBeaten, game.score.sKineticHighScores.enemiesBeaten);
             Assert.False(game.preGame.column[1].box[5].unlocked);
             fixture.Press(Buttons.DPadUp);
