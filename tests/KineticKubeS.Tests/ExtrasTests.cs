@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Kinetic_Kube_S_Xbox;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -22,27 +20,14 @@ namespace KineticKubeS.Tests
         {
             Game1 game = fixture.Game;
             Buttons right = Buttons.DPadRight;
-            TextWriter console = Console.Out;
-            StringWriter guide = new StringWriter();
-            Console.SetOut(guide);
-            try
-            {
-                fixture.ToMainMenu();
-                fixture.EnterFromMenu(right, right, right);
-                Assert.Equal(Extras.State.share, game.extras.state);
-                game.RunOneFrame();
-                fixture.Press(Buttons.X);
-                Assert.Contains("Guide sign in", guide.ToString());
-                guide.GetStringBuilder().Clear();
-                fixture.Press(Buttons.Y);
-                Assert.Contains("Guide sign in", guide.ToString());
-                fixture.Press(Buttons.B);
-                Assert.Equal(GameState.GeneralState.mainMenu, game.gameState.generalState);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            fixture.ToMainMenu();
+            fixture.EnterFromMenu(right, right, right);
+            Assert.Equal(Extras.State.share, game.extras.state);
+            game.RunOneFrame();
+            Assert.Contains("Guide sign in", fixture.GuideSaysOnPress(Buttons.X));
+            Assert.Contains("Guide sign in", fixture.GuideSaysOnPress(Buttons.Y));
+            fixture.Press(Buttons.B);
+            Assert.Equal(GameState.GeneralState.mainMenu, game.gameState.generalState);
 
             fixture.ToMainMenu();
             fixture.EnterFromMenu(right, right, right, Buttons.DPadDown);

@@ -123,6 +123,23 @@ namespace KineticKubeS.Tests
             Step();
         }
 
+        // What the Guide prints to the console while player one presses a button.
+        public string GuideSaysOnPress(Buttons button)
+        {
+            TextWriter console = Console.Out;
+            StringWriter guide = new StringWriter();
+            Console.SetOut(guide);
+            try
+            {
+                Press(button);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return guide.ToString();
+        }
+
         // Back on the main menu of the unpaid game, as B from a pre-game screen leaves it.
         public void ToMainMenu()
         {

@@ -16,6 +16,25 @@ namespace KineticKubeS.Tests
             this.fixture = fixture;
         }
 
+        // From the volume row: down to sound, A off and on; down to vibration, A off (no rumble) and on.
+        void ToggleSoundAndVibration()
+        {
+            Game1 game = fixture.Game;
+            fixture.Press(Buttons.DPadDown);
+            fixture.Press(Buttons.A);
+            Assert.False(game.music.soundOn);
+            fixture.Press(Buttons.A);
+            Assert.True(game.music.soundOn);
+
+            fixture.Press(Buttons.DPadDown);
+            fixture.Press(Buttons.A);
+            Assert.False(game.vibrationOn);
+            game.setBigVibration(game.playerIndex[0], 1f);
+            Assert.Equal(0f, game.vibrationFloat[0]);
+            fixture.Press(Buttons.A);
+            Assert.True(game.vibrationOn);
+        }
+
         [Fact]
         public void PauseTogglesMusicSoundVibrationAndVolumeThenResumesOrQuits()
         {
@@ -46,19 +65,7 @@ namespace KineticKubeS.Tests
             Assert.True(music.volumeFloat < volume);
             Assert.Equal(music.volumeFloat / 100, MediaPlayer.Volume, 3);
 
-            fixture.Press(Buttons.DPadDown);
-            fixture.Press(Buttons.A);
-            Assert.False(music.soundOn);
-            fixture.Press(Buttons.A);
-            Assert.True(music.soundOn);
-
-            fixture.Press(Buttons.DPadDown);
-            fixture.Press(Buttons.A);
-            Assert.False(game.vibrationOn);
-            game.setBigVibration(game.playerIndex[0], 1f);
-            Assert.Equal(0f, game.vibrationFloat[0]);
-            fixture.Press(Buttons.A);
-            Assert.True(game.vibrationOn);
+            ToggleSoundAndVibration();
             game.RunOneFrame();
 
             fixture.Press(Buttons.B);
@@ -94,17 +101,7 @@ namespace KineticKubeS.Tests
             Assert.True(music.volumeFloat > volume);
             Assert.Equal(music.volumeFloat / 100, MediaPlayer.Volume, 3);
 
-            fixture.Press(Buttons.DPadDown);
-            fixture.Press(Buttons.A);
-            Assert.False(music.soundOn);
-            fixture.Press(Buttons.A);
-            Assert.True(music.soundOn);
-
-            fixture.Press(Buttons.DPadDown);
-            fixture.Press(Buttons.A);
-            Assert.False(game.vibrationOn);
-            fixture.Press(Buttons.A);
-            Assert.True(game.vibrationOn);
+            ToggleSoundAndVibration();
 
             fixture.Press(Buttons.B);
             Assert.Equal(GameState.GeneralState.mainMenu, game.gameState.generalState);

@@ -16,6 +16,15 @@ namespace KineticKubeS.Tests
             this.fixture = fixture;
         }
 
+        // Game over: every plane is down and the round's score stands in the survival table.
+        void AllPlanesDownAndScoreInTheTable(int roundScore)
+        {
+            Game1 game = fixture.Game;
+            Assert.All(game.planes.player, plane => Assert.NotEqual(Planes.PlaneState.alive, plane.state));
+            Assert.True(roundScore > 0);
+            Assert.Contains(roundScore, game.score.singleSurvivalScores.score);
+        }
+
         [Fact]
         public void SingleSurvivalRoundEndsWhenThePlanesAreDownAndRecordsItsScore()
         {
@@ -36,9 +45,7 @@ namespace KineticKubeS.Tests
 
             Assert.True(fixture.StepUntil(g => g.singleSurvival.state != SingleSurvival.State.playing, 60000));
             Assert.Equal(SingleSurvival.State.preGame, game.singleSurvival.state);
-            Assert.All(game.planes.player, plane => Assert.NotEqual(Planes.PlaneState.alive, plane.state));
-            Assert.True(game.singleSurvival.currentScore > 0);
-            Assert.Contains(game.singleSurvival.currentScore, game.score.singleSurvivalScores.score);
+            AllPlanesDownAndScoreInTheTable(game.singleSurvival.currentScore);
             game.RunOneFrame();
             fixture.ToMainMenu();
         }
@@ -66,9 +73,7 @@ namespace KineticKubeS.Tests
 
             Assert.True(fixture.StepUntil(g => g.multiSurvival.state != MultiSurvival.State.playing, 60000));
             Assert.Equal(MultiSurvival.State.preGame, game.multiSurvival.state);
-            Assert.All(game.planes.player, plane => Assert.NotEqual(Planes.PlaneState.alive, plane.state));
-            Assert.True(game.multiSurvival.currentScore > 0);
-            Assert.Contains(game.multiSurvival.currentScore, game.score.singleSurvivalScores.score);
+            AllPlanesDownAndScoreInTheTable(game.multiSurvival.currentScore);
             game.RunOneFrame();
             for (int i = 0; i < 4; i++)
                 fixture.Press(Buttons.DPadUp);

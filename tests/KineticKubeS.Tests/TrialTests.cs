@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using Kinetic_Kube_S_Xbox;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -40,18 +39,7 @@ namespace KineticKubeS.Tests
             fixture.EnterFromMenu(Buttons.DPadDown);
             WatchTheUpsell();
 
-            TextWriter console = Console.Out;
-            StringWriter guide = new StringWriter();
-            Console.SetOut(guide);
-            try
-            {
-                fixture.Press(Buttons.X);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("Can't purchase with this account.", guide.ToString());
+            Assert.Contains("Can't purchase with this account.", fixture.GuideSaysOnPress(Buttons.X));
             Assert.Equal(TheTheater.State.MakeADecision, game.theTheater.state);
             Assert.True(game.trialOn);
 
