@@ -269,9 +269,8 @@ namespace Kinetic_Kube_S_Xbox
 
             rewrite();
 
-            //a new high score is saved, with or without the name prompt
-            if (bestBeaten || scoreBeaten)
-                storageManager.waitingToSave = true;
+            //the round's experience, records and awards are saved, ranked or not
+            storageManager.waitingToSave = true;
 
             if (bestBeaten == true)
             {
@@ -384,6 +383,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 bestBeaten = true;
                                 game1.experience.addExp5(game1);
+                                storageManager.waitingToSave = true;
                             }
                             else
                             {
@@ -527,6 +527,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 bestBeaten = true;
                                 game1.experience.addExp5(game1);
+                                storageManager.waitingToSave = true;
                             }
                             else
                             {

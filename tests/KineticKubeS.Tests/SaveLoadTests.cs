@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Kinetic_Kube_S_Xbox;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -55,6 +56,33 @@ namespace KineticKubeS.Tests
             Assert.Equal(game.score.sKineticHighScores.experiencePoints, next.sKineticHighScores.experiencePoints);
             Assert.Equal(game.score.sKineticHighScores.skExperience, next.sKineticHighScores.skExperience);
             Assert.True(next.sKineticHighScores.skExperience.skDoubleOne);
+            fixture.ToMainMenu();
+        }
+
+        [Fact]
+        public void ARoundOutOfTheTableKeepsItsExperience()
+        {
+            Game1 game = fixture.Game;
+            fixture.ToMainMenu();
+            fixture.EnterFromMenu();
+            int[] table = (int[])game.score.sKineticHighScores.score.Clone();
+            for (int i = 0; i < game.score.numHighScores; i++)
+                game.score.sKineticHighScores.score[i] = 10000000;
+            fixture.Press(Buttons.A);
+            fixture.Press(Buttons.A);
+
+            // the ship brings an enemy down, which earns experience
+            Assert.True(fixture.JumpUntil(g => g.enemy.enemies.Any(e => e.alive && e.state != Enemy.State.particles), 6000));
+            int experience = game.score.sKineticHighScores.experiencePoints;
+            int target = System.Array.FindIndex(game.enemy.enemies, e => e.alive && e.state != Enemy.State.particles);
+            game.enemy.enemies[target].healthbar.health = 0;
+            Assert.True(fixture.JumpUntil(g => g.singleKinetic.state != SingleKinetic.State.playing, 30000));
+            fixture.Step(2);
+
+            Assert.DoesNotContain(game.singleKinetic.currentScore, game.score.sKineticHighScores.score);
+            Assert.True(game.score.sKineticHighScores.experiencePoints > experience);
+            Assert.Equal(game.score.sKineticHighScores.experiencePoints, NextStart().sKineticHighScores.experiencePoints);
+            table.CopyTo(game.score.sKineticHighScores.score, 0);
             fixture.ToMainMenu();
         }
 
