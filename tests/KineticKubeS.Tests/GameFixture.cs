@@ -107,6 +107,14 @@ namespace KineticKubeS.Tests
             return done(Game);
         }
 
+        // The ship's player brings down an enemy in flight, once one is there.
+        public void BringAnEnemyDown()
+        {
+            Predicate<Enemy.Enemies> flying = e => e.alive && e.state != Enemy.State.particles;
+            Assert.True(JumpUntil(g => Array.Exists(g.enemy.enemies, flying), 6000));
+            Game.enemy.enemies[Array.FindIndex(Game.enemy.enemies, flying)].healthbar.health = 0;
+        }
+
         // A press of player one's controller: held for a frame, then let go.
         public void Press(Buttons button)
         {

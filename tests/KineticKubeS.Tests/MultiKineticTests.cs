@@ -1,4 +1,3 @@
-using System.Linq;
 using Kinetic_Kube_S_Xbox;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -40,9 +39,7 @@ namespace KineticKubeS.Tests
             game.RunOneFrame();
 
             // the ship's player brings an enemy down
-            Assert.True(fixture.JumpUntil(g => g.enemy.enemies.Any(e => e.alive && e.state != Enemy.State.particles), 6000));
-            int target = System.Array.FindIndex(game.enemy.enemies, e => e.alive && e.state != Enemy.State.particles);
-            game.enemy.enemies[target].healthbar.health = 0;
+            fixture.BringAnEnemyDown();
             fixture.Step();
             Assert.True(game.multiPlayerKinetic.enemiesBeaten > 0);
 

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using Kinetic_Kube_S_Xbox;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -72,10 +71,8 @@ namespace KineticKubeS.Tests
             fixture.Press(Buttons.A);
 
             // the ship brings an enemy down, which earns experience
-            Assert.True(fixture.JumpUntil(g => g.enemy.enemies.Any(e => e.alive && e.state != Enemy.State.particles), 6000));
             int experience = game.score.sKineticHighScores.experiencePoints;
-            int target = System.Array.FindIndex(game.enemy.enemies, e => e.alive && e.state != Enemy.State.particles);
-            game.enemy.enemies[target].healthbar.health = 0;
+            fixture.BringAnEnemyDown();
             Assert.True(fixture.JumpUntil(g => g.singleKinetic.state != SingleKinetic.State.playing, 30000));
             fixture.Step(2);
 
