@@ -78,7 +78,7 @@ namespace Kinetic_Kube_S_Xbox
                 }
                 else
                 {
-                    Blockers.state = State.up;
+                    Blockers.state = State.straight;
                 }
             }
         }
@@ -262,11 +262,11 @@ namespace Kinetic_Kube_S_Xbox
                                 game1.sounds.block.grindingFour.stop();
                             }
                         }
-                        if (bottom.rect.Y >= Blockers.controller.largeY)
-                        {
-                            Blockers.state = Blockers.State.up;
-                            break;
-                        }
+                    }
+                    if (bottom.rect.Y >= Blockers.controller.largeY)
+                    {
+                        Blockers.state = Blockers.State.up;
+                        break;
                     }
                    
                 }

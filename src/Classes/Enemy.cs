@@ -544,6 +544,7 @@ namespace Kinetic_Kube_S_Xbox
         }
         public bool updateExplosion(Rectangle kubeRect, Rectangle shipRect)
         {
+            bool finished = false;
             for (int i = 0; i < numEnemies; i++)
             {
                 
@@ -570,7 +571,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 enemies[i].bullet.explosionStruct.alive = false;
                                 enemies[i].bullet.state = BulletState.waiting;
-                                return true;
+                                finished = true;
                             }
                         }
 
@@ -583,14 +584,14 @@ namespace Kinetic_Kube_S_Xbox
                     if (enemies[i].bullet.particle.update())
                     {
                         enemies[i].bullet.state = BulletState.waiting;
-                        return true;
+                        finished = true;
 
                     }
                 }
 
 
             }
-            return false;
+            return finished;
 
 
         }

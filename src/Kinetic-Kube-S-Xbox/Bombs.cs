@@ -50,12 +50,10 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     if (decisionTimer > 20000)
                     {
-                    }
-                    else
-                    {
                         decisionTimer = 0;
                         bombs.intelState = IntelligenceState.none;
                     }
+                    else decisionTimer++;
                 }
                 else if (bombs.intelState == IntelligenceState.smokeScreen)
                 {
@@ -90,7 +88,7 @@ namespace Kinetic_Kube_S_Xbox
                         {
                             bombs.intelState = IntelligenceState.random;
                         }
-                        else if (randomChanceOf100 <= onTargetChanceOf100)
+                        else if (randomHolder <= onTargetChanceOf100)
                         {
                             bombs.intelState = IntelligenceState.onTarget;
                         }
@@ -547,7 +545,7 @@ namespace Kinetic_Kube_S_Xbox
                             }
                             for (int a = 0; a < game1.buildings.numPlatforms; a++)
                             {
-                                if (bomb[i].rect.Intersects(game1.buildings.platforms[a].rect))
+                                if (bomb[i].rect.Intersects(game1.buildings.platforms[a].rect) && bomb[i].bombState == BombState.falling)
                                 {
                                     game1.sounds.bombs.exploding.playSoundEffectMedium(game1.music);
                                     bomb[i].startExplosion();

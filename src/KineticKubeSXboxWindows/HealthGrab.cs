@@ -194,7 +194,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 if (ball[i].particle.alive[j] == true)
                                 {
-                                    spriteBatch.Draw(ball[i].particle.texture, ball[i].particle.position[j], color);
+                                    spriteBatch.Draw(ball[i].particle.texture, ball[i].particle.position[j], color * (ball[i].particle.alpha[j] / 255f));
                                 }
                             }
                             break;
@@ -316,7 +316,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 if (ball[i].particle.alive[j] == true)
                                 {
-                                    spriteBatch.Draw(ball[i].particle.texture, ball[i].particle.position[j], color);
+                                    spriteBatch.Draw(ball[i].particle.texture, ball[i].particle.position[j], color * (ball[i].particle.alpha[j] / 255f));
                                 }
                             }
                             break;
@@ -387,13 +387,14 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     rect.Y = random.Next(0, 720 - rect.Width);
                     speed.X = random.Next(2, 5);
-                    speed.Y = random.Next(-2, 2);
+                    speed.Y = random.Next(-2, 3);
                 }
                 else if (rect.X >= 1280)
                 {
+                    rect.X = 1280;
                     rect.Y = random.Next(0, 720 - rect.Width);
                     speed.X = -random.Next(2, 5);
-                    speed.Y = random.Next(-2, 2);
+                    speed.Y = random.Next(-2, 3);
                 }
                 else
                 {
@@ -401,13 +402,13 @@ namespace Kinetic_Kube_S_Xbox
                     if (randomHolder < 5)
                     {
                         rect.Y = -rect.Height;
-                        speed.X = random.Next(-2, 2);
+                        speed.X = random.Next(-2, 3);
                         speed.Y = random.Next(2, 5);
                     }
                     else
                     {
                         rect.Y = 720;
-                        speed.X = random.Next(-2, 2);
+                        speed.X = random.Next(-2, 3);
                         speed.Y = -random.Next(2, 5);
                     }
                 }

@@ -82,18 +82,18 @@ namespace Kinetic_Kube_S_Xbox
                 {
 					goToPosition.X = 200;
                 }
-                else if (goToPosition.X > 1050)
+                else if (goToPosition.X > 1030)
                 {
-                    goToPosition.X = 1050;
+                    goToPosition.X = 1030;
                 }
 
                 if (goToPosition.Y < 150)
                 {
                     goToPosition.Y = 150;
                 }
-                else if (goToPosition.Y > 570)
+                else if (goToPosition.Y > 520)
                 {
-                    goToPosition.Y = 570;
+                    goToPosition.Y = 520;
                 }
             }
         }
@@ -362,7 +362,7 @@ namespace Kinetic_Kube_S_Xbox
                     if (alive[i] == false)
                     {
                         randomHolder = random.Next(1, 350);
-                        rotation[i] = MathHelper.ToDegrees(randomHolder);
+                        rotation[i] = MathHelper.ToRadians(randomHolder);
 
                         randomHolder = random.Next(1, 100);
                         if (randomHolder <= 14)

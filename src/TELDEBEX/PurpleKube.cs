@@ -806,24 +806,26 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     for (int i = 0; i < game1.buildings.numPlatforms; i++)
                     {
-                        if (game1.purpleKube.rect.Intersects(game1.buildings.platforms[i].rect))
+                        if (game1.purpleKube.rect.Intersects(game1.buildings.platforms[i].rect) && game1.buildings.platforms[i].alive && game1.purpleKube.state == State.onFloor)
                         {
                             if (game1.purpleKube.rect.X > game1.buildings.platforms[i].rect.Right - game1.purpleKube.rect.Width - safeJump)
                             {
                                 game1.purpleKube.liftOff(game1, -game1.purpleKube.speed);
                                 return true;
                             }
+                        }
 
-                            if (game1.buildings.platforms[i].alive == true)
+                        if (game1.buildings.platforms[i].alive == true)
+                        {
+                            if (!game1.purpleKube.rect.Intersects(game1.buildings.platforms[i].rect) && game1.purpleKube.oldRect.Intersects(game1.buildings.platforms[i].rect))
                             {
-                                if (!game1.purpleKube.rect.Intersects(game1.buildings.platforms[i].rect) && game1.purpleKube.oldRect.Intersects(game1.buildings.platforms[i].rect))
-                                {
-                                    game1.purpleKube.liftOff(game1, 0);
-                                    break;
-                                }
+                                game1.purpleKube.liftOff(game1, 0);
+                                break;
                             }
                         }
                     }
+                    //the next step can tell if the kube walked off a platform
+                    game1.purpleKube.oldRect = game1.purpleKube.rect;
                 }
                 return false;
             }

@@ -200,9 +200,9 @@ namespace Kinetic_Kube_S_Xbox
                 color.G = (byte)random.Next(0, 255);
                 color.B = (byte)random.Next(0, 255);
                 speed = new Vector2(random.Next(1, 4), random.Next(1, 4));
-                redChanger = random.Next(1, 2);
-                greenChanger = random.Next(1, 2);
-                blueChanger = random.Next(1, 2);
+                redChanger = random.Next(1, 3);
+                greenChanger = random.Next(1, 3);
+                blueChanger = random.Next(1, 3);
             }
 
             public byte changeColors(ref bool boolean, byte colorByte, int changer)
@@ -649,9 +649,9 @@ namespace Kinetic_Kube_S_Xbox
                         break;
                     case State.action:
 
-                        //active detonators = dificulty
-                        easyTurnOffBool = true;
-                        for (int i = 0; i < BigBomb.activeDetonators; i++)
+                        //active detonators = dificulty, updated once a frame by the left body, which runs first
+                        if (directionChar == 'l') easyTurnOffBool = true;
+                        for (int i = 0; i < BigBomb.activeDetonators && directionChar == 'l'; i++)
                         {
                             if (game1.bigBomb.detonator[i].update(game1))
                             {
@@ -688,7 +688,7 @@ namespace Kinetic_Kube_S_Xbox
                     case State.expanding:
                         break;
                     case State.shooting:
-                        for (int i = 0; i < BigBomb.activeDetonators; i++)
+                        for (int i = 0; i < BigBomb.activeDetonators && directionChar == 'l'; i++)
                         {
                             if (game1.bigBomb.detonator[i].update(game1))
                             {
@@ -811,7 +811,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                 }
                 laser.updatePosition(gunRect);
-                laser.damagePlayers(game1);
+                if (laser.alive) laser.damagePlayers(game1);
                 laser.fade();
 
             }

@@ -83,5 +83,59 @@ namespace KineticKubeS.Tests
             Assert.Equal(ChooseControllers.ChooseState.chooseTwo, game.chooseControllers.chooseState);
             fixture.ToMainMenu();
         }
+
+        [Fact]
+        public void TheCpuAimReachesATargetInTheLowerRightAndRetargets()
+        {
+            Game1 game = fixture.Game;
+            game.aiming.aim.spawn();
+            game.aiming.ai.on = true;
+            game.kube.state = KineticKube.State.onFloor;
+            game.purpleKube.rect.X = 640;
+            game.purpleKube.rect.Y = 350;
+            game.aiming.ai.setGoToPosition(1300, 720);
+            Microsoft.Xna.Framework.Vector2 target = game.aiming.ai.goToPosition;
+
+            for (int i = 0; i < 300 && game.aiming.ai.goToPosition == target; i++)
+                game.aiming.aim.update(game);
+            Assert.NotEqual(target, game.aiming.ai.goToPosition);
+            game.aiming.ai.on = false;
+        }
+
+        [Fact]
+        public void TheCpuKubeFallsOffAnEdgeAndJumpsOnlyFromALivePlatform()
+        {
+            Game1 game = fixture.Game;
+            PurpleKube kube = game.purpleKube;
+            Buildings.PlatForm[] platforms = game.buildings.platforms;
+            for (int i = 0; i < game.buildings.numPlatforms; i++)
+                platforms[i].alive = false;
+            platforms[0].alive = true;
+            platforms[0].rect.X = 500;
+            platforms[0].rect.Y = 400;
+            game.laserBeam.laserRailState = LaserBeam.LaserRailState.railUp;
+            kube.aI.cpuControlled = true;
+            kube.speed = 13;
+
+            // walking left off the platform's left end
+            kube.rect.X = 500 - kube.rect.Width + 2;
+            kube.rect.Y = 400 - kube.rect.Height + 1;
+            kube.oldRect = kube.rect;
+            kube.state = PurpleKube.State.onFloor;
+            kube.aI.choiceX = 0;
+            kube.moveLeftAndRight(game);
+            Assert.Equal(PurpleKube.State.jumping, kube.state);
+
+            // near the right end: no new jump in the air or from a dead platform
+            kube.rect.X = platforms[0].rect.Right - kube.rect.Width - 10;
+            kube.rect.Y = 400 - kube.rect.Height + 1;
+            Assert.False(kube.aI.aiJump(game));
+            kube.state = PurpleKube.State.onFloor;
+            platforms[0].alive = false;
+            Assert.False(kube.aI.aiJump(game));
+            platforms[0].alive = true;
+            Assert.True(kube.aI.aiJump(game));
+            Assert.Equal(PurpleKube.State.jumping, kube.state);
+        }
     }
 }

@@ -95,5 +95,21 @@ namespace KineticKubeS.Tests
             Assert.True(fixture.JumpUntil(g => g.bombs.bomb.Any(bomb => bomb.alive && bomb.rect.Y < 720), 600));
             fixture.ToMainMenu();
         }
+
+        [Fact]
+        public void TheRandomBombModeLastsUntilItsTimeIsUp()
+        {
+            Game1 game = fixture.Game;
+            StartRound(Buttons.Y);
+            game.bombs.intelState = Bombs.IntelligenceState.random;
+            game.bombs.intelStruct.decisionTimer = 0;
+            fixture.Step();
+            Assert.Equal(Bombs.IntelligenceState.random, game.bombs.intelState);
+
+            game.bombs.intelStruct.decisionTimer = 20001;
+            fixture.Step();
+            Assert.Equal(Bombs.IntelligenceState.none, game.bombs.intelState);
+            fixture.ToMainMenu();
+        }
     }
 }

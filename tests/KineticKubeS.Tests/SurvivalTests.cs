@@ -106,5 +106,44 @@ namespace KineticKubeS.Tests
             Assert.Equal(new[] { "Pilot", "Rank 0", "Rank 1" }, score.singleSurvivalScores.name.Take(3));
             fixture.Step(2);
         }
+
+        [Fact]
+        public void BlockersMoveDownUpOrStraight()
+        {
+            Game1 game = fixture.Game;
+            var seen = new System.Collections.Generic.HashSet<Blockers.State>();
+            for (int i = 0; i < 300; i++)
+            {
+                game.blockers.spawn(game);
+                seen.Add(Blockers.state);
+            }
+            Assert.Equal(new[] { Blockers.State.down, Blockers.State.up, Blockers.State.straight }, seen.OrderBy(state => state));
+            game.blockers.set();
+        }
+
+        [Fact]
+        public void OnlyTheBigBombLaserThatWasSpawnedHurtsAPlane()
+        {
+            Game1 game = fixture.Game;
+            BigBomb bigBomb = game.bigBomb;
+            for (int i = 0; i < game.planes.numPlanes; i++)
+                game.planes.player[i].state = Planes.PlaneState.none;
+            game.planes.player[0].set(0);
+            game.planes.player[0].rect.Y = 300;
+            bigBomb.set();
+            BigBomb.activeDetonators = 0;
+            bigBomb.state = BigBomb.State.shooting;
+            bigBomb.leftBody.gun.gunRect.Y = bigBomb.rightBody.gun.gunRect.Y = 300 - 36;
+            int health = game.planes.player[0].healthBar.health;
+
+            bigBomb.update(game);
+            Assert.Equal(health, game.planes.player[0].healthBar.health);
+
+            bigBomb.rightBody.gun.laser.spawn(bigBomb.rightBody.gun.gunRect);
+            bigBomb.update(game);
+            Assert.Equal(health - 1, game.planes.player[0].healthBar.health);
+            bigBomb.set();
+            game.sounds.stopAllSounds();
+        }
     }
 }

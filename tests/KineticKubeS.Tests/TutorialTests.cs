@@ -51,6 +51,28 @@ namespace KineticKubeS.Tests
             Assert.Equal(GameState.GeneralState.mainMenu, game.gameState.generalState);
         }
 
+        [Fact]
+        public void TheShipTutorialAnswersThePlayerWhateverPilotIsEquipped()
+        {
+            Game1 game = fixture.Game;
+            fixture.ToMainMenu();
+            fixture.EnterFromMenu(Buttons.DPadLeft);
+            while (game.tutorials.majorState != Tutorials.MajorState.Kinetic)
+                fixture.Press(Buttons.RightTrigger);
+            while (game.tutorials.kineticState != Tutorials.KineticState.ship)
+                fixture.Press(Buttons.DPadRight);
+            Experience.EquipState equipped = game.experience.equipState;
+            game.experience.equipState = Experience.EquipState.pilotTwo;
+            fixture.Press(Buttons.A);
+            Assert.Equal(Ships.DecisionState.leftAttacking, game.ships.decisionState);
+
+            fixture.HoldFor(Buttons.LeftTrigger, 1);
+            Assert.Equal(Ships.DecisionState.fadeIntoShield, game.ships.decisionState);
+            game.experience.equipState = equipped;
+            fixture.Press(Buttons.Start);
+            fixture.Press(Buttons.B);
+        }
+
         static int PageOf(Tutorials tutorials)
         {
             switch (tutorials.majorState)

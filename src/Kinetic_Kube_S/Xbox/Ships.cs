@@ -100,7 +100,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 if (game1.enemy.enemies[enemy].rect.Center.Y > this.rect.Bottom)
                                 {
-                                    if (this.rect.Y < this.boundaries.bottomY)
+                                    if (this.rect.Bottom < this.boundaries.bottomY)
                                         ++this.rect.Y;
                                 }
                                 else if (game1.enemy.enemies[enemy].rect.Center.Y < this.rect.Y)
@@ -201,11 +201,11 @@ namespace Kinetic_Kube_S_Xbox
         {
             if (this.alive)
             {
-                if (game1.gameState.generalState == GameState.GeneralState.singlePlayerKinetic && game1.experience.equipState == Experience.EquipState.pilotOne || game1.experience.equipState == Experience.EquipState.pilotTwo || game1.experience.equipState == Experience.EquipState.pilotThree || game1.experience.equipState == Experience.EquipState.easy)
+                if (game1.gameState.generalState == GameState.GeneralState.singlePlayerKinetic && (game1.experience.equipState == Experience.EquipState.pilotOne || game1.experience.equipState == Experience.EquipState.pilotTwo || game1.experience.equipState == Experience.EquipState.pilotThree || game1.experience.equipState == Experience.EquipState.easy))
                 {
                     this.updateAi(game1);
                 }
-                else if (game1.gameState.generalState == GameState.GeneralState.multiKinetic && game1.experience.equipState == Experience.EquipState.pilotOne || game1.experience.equipState == Experience.EquipState.pilotTwo || game1.experience.equipState == Experience.EquipState.pilotThree || game1.experience.equipState == Experience.EquipState.easy)
+                else if (game1.gameState.generalState == GameState.GeneralState.multiKinetic && (game1.experience.equipState == Experience.EquipState.pilotOne || game1.experience.equipState == Experience.EquipState.pilotTwo || game1.experience.equipState == Experience.EquipState.pilotThree || game1.experience.equipState == Experience.EquipState.easy))
                 {
                     this.updateAi(game1);
                 }
@@ -1213,6 +1213,8 @@ namespace Kinetic_Kube_S_Xbox
                                         }
                                     }
                                 }
+                                if (this.state[i] == Ships.BulletState.moving && this.rect[i].X > 1280)
+                                    this.alive[i] = false;
                                 break;
                             case Ships.BulletState.particles:
                                 if (this.particle[i].update())

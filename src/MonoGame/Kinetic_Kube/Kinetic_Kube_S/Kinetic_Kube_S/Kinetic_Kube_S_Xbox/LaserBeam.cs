@@ -164,7 +164,7 @@ namespace Kinetic_Kube_S_Xbox
                             }
                         }
                         // when the kube is in the middle third.
-                        else if (kube.rect.X > minX && kube.rect.Right < maxX)
+                        else if (kube.rect.X >= minX && kube.rect.Right <= maxX)
                         {
                             if (rect.X + rect.Width / 2 < kube.rect.X + kube.rect.Width / 2 + stopPosition)
                             {
