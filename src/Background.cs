@@ -394,7 +394,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 timer = 0;
                 //random target
-                randomHolder = random.Next(1, 8);
+                randomHolder = random.Next(1, 9);
                 if (randomHolder <= 1)
                 {
                     targetColor2 = Color.Purple;

@@ -410,7 +410,7 @@ namespace Kinetic_Kube_S_Xbox
                 column[0].box[3].unlocked = true;
                 return 150000;
             }
-            else if (game1.singleKinetic.currentScore >= 90000 && column[0].box[2].unlocked == false)
+            else if (game1.singleKinetic.currentScore >= 80000 && column[0].box[2].unlocked == false)
             {
                 column[0].box[2].unlocked = true;
                 return 80000;

@@ -489,7 +489,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setKineticDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)kineticVideo.Duration.Seconds;
+                currentDuration = (int)kineticVideo.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }
@@ -591,7 +591,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setTrialDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)trialOver.Duration.Seconds;
+                currentDuration = (int)trialOver.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }
@@ -599,7 +599,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setSurvivalDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)survival.Duration.Seconds;
+                currentDuration = (int)survival.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }
@@ -607,7 +607,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setBombDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)bomb.Duration.Seconds;
+                currentDuration = (int)bomb.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }
@@ -615,7 +615,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setMultiKineticDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)multiKinetic.Duration.Seconds;
+                currentDuration = (int)multiKinetic.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }
@@ -662,7 +662,7 @@ namespace Kinetic_Kube_S_Xbox
             public void setEpicDuration()
             {
                 elapsedTime = 0;
-                currentDuration = (int)epicMode.Duration.Seconds;
+                currentDuration = (int)epicMode.Duration.TotalSeconds;
                 t = TimeSpan.FromSeconds(currentDuration);
                 durationString = string.Format("{0:D2}", t.Seconds);
             }

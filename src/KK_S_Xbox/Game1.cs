@@ -562,7 +562,7 @@ namespace Kinetic_Kube_S_Xbox
                     if (padAlive[0])
                     {
                         vibrationFloat[0] = amount;
-                        GamePad.SetVibration(pIndex, 0, vibrationFloat[0]);
+                        GamePad.SetVibration(pIndex, vibrationFloat[0], vibrationFloat[0]);
                     }
                 }
                 else if (pIndex == PlayerIndex.Two)

@@ -170,7 +170,7 @@ namespace Kinetic_Kube_S_Xbox
                     //IF ITS ALIVE, draw IT
                     if (alive[i])
                     {
-                        spriteBatch.DrawString(font, intString, position[i], color[i]);
+                        spriteBatch.DrawString(font, intString, position[i], color[i] * (alpha[i] / 255f));
                     }
                 }
             }
@@ -401,7 +401,7 @@ namespace Kinetic_Kube_S_Xbox
                             }
                         case SongState.actionPaused:
                             {
-                                MediaPlayer.Play(actionSong);
+                                MediaPlayer.Resume();
                                 songState = SongState.actionPlaying;
                                 break;
                             }

@@ -128,7 +128,7 @@ namespace Kinetic_Kube_S_Xbox
 
         public int currentScore = 0;
         public int oldScore = 0;
-        public string scoreString = "";
+        public string scoreString = "Score: 0";
 
         public void set(Game1 game1)
         {

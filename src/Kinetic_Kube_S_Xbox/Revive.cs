@@ -97,6 +97,7 @@ namespace Kinetic_Kube_S_Xbox
         public void updateStrings()
         {
             controller.pressNumberString = controller.numberToPress.ToString();
+            controller.stringSize = controller.font.MeasureString(controller.pressNumberString);
         }
 
         public void update(Game1 game1)

@@ -807,7 +807,9 @@ namespace Kinetic_Kube_S_Xbox {
                         }
 
                         instance.Volume = volume;
-                        instance.Pitch = pitch;
+                        if (!switchPitch) {
+                            instance.Pitch = pitch;
+                        }
                         instance.Pan = pan;
                         instance.Play();
                     }
@@ -831,7 +833,9 @@ namespace Kinetic_Kube_S_Xbox {
                         }
 
                         instance.Volume = volume;
-                        instance.Pitch = pitch;
+                        if (!switchPitch) {
+                            instance.Pitch = pitch;
+                        }
                         instance.Pan = pan;
                         instance.Play();
                     }
@@ -853,7 +857,9 @@ namespace Kinetic_Kube_S_Xbox {
                         }
 
                         instance.Volume = volume;
-                        instance.Pitch = pitch;
+                        if (!switchPitch) {
+                            instance.Pitch = pitch;
+                        }
                         instance.Pan = pan;
                         instance.Play();
                     }
@@ -876,7 +882,9 @@ namespace Kinetic_Kube_S_Xbox {
                             }
 
                             instance.Volume = volume;
-                            instance.Pitch = pitch;
+                            if (!switchPitch) {
+                                instance.Pitch = pitch;
+                            }
                             instance.Pan = pan;
                             startLoop();
                             instance.Play();

@@ -64,8 +64,8 @@ namespace Kinetic_Kube_S_Xbox
                 if (!(Guide.IsVisible || canSave))
                 {
                     canSave = true;
-                    globalResult = StorageDevice.BeginShowSelector(index, new AsyncCallback(SetDevice), null);
                     device = null;
+                    globalResult = StorageDevice.BeginShowSelector(index, new AsyncCallback(SetDevice), null);
                     waitinToLoadSK = true;
                     waitinToLoadJump = true;
                     waitinToLoadSingleSurvival = true;
@@ -117,9 +117,15 @@ namespace Kinetic_Kube_S_Xbox
                                 Stream stream = container.OpenFile(SingleSurvivalFile, FileMode.Open);
 
                                 XmlSerializer serializer = new XmlSerializer(typeof(Score.SingleSurvivalScore));
-                                score.singleSurvivalScores = (Score.SingleSurvivalScore)serializer.Deserialize(stream);
-                                stream.Close();
-                                container.Dispose();
+                                try
+                                {
+                                    score.singleSurvivalScores = (Score.SingleSurvivalScore)serializer.Deserialize(stream);
+                                }
+                                finally
+                                {
+                                    stream.Close();
+                                    container.Dispose();
+                                }
                                 waitinToLoadSingleSurvival = false;
                                 score.rewriteSingleSurvival();
                             }
@@ -169,9 +175,15 @@ namespace Kinetic_Kube_S_Xbox
                                 Stream stream = container.OpenFile(Jumpfile, FileMode.Open);
 
                                 XmlSerializer serializer = new XmlSerializer(typeof(Score.JumpHighScore));
-                                score.jumpHighScores = (Score.JumpHighScore)serializer.Deserialize(stream);
-                                stream.Close();
-                                container.Dispose();
+                                try
+                                {
+                                    score.jumpHighScores = (Score.JumpHighScore)serializer.Deserialize(stream);
+                                }
+                                finally
+                                {
+                                    stream.Close();
+                                    container.Dispose();
+                                }
                                 waitinToLoadJump = false;
                                 score.rewriteJump();
                             }
@@ -219,9 +231,15 @@ namespace Kinetic_Kube_S_Xbox
                                 Stream stream = container.OpenFile(SKfile, FileMode.Open);
 
                                 XmlSerializer serializer = new XmlSerializer(typeof(Score.HighScores));
-                                score.sKineticHighScores = (Score.HighScores)serializer.Deserialize(stream);
-                                stream.Close();
-                                container.Dispose();
+                                try
+                                {
+                                    score.sKineticHighScores = (Score.HighScores)serializer.Deserialize(stream);
+                                }
+                                finally
+                                {
+                                    stream.Close();
+                                    container.Dispose();
+                                }
                                 waitinToLoadSK = false;
                                 score.rewrite();
                             }
@@ -265,13 +283,20 @@ namespace Kinetic_Kube_S_Xbox
                                 container.DeleteFile(SKfile);
                             }
 
-                            Stream stream = container.CreateFile(SKfile);
+                            Stream stream = null;
+                            try
+                            {
+                                stream = container.CreateFile(SKfile);
 
-                            XmlSerializer serializer = new XmlSerializer(typeof(Score.HighScores));
-                            serializer.Serialize(stream, score.sKineticHighScores);
-                            stream.Close();
+                                XmlSerializer serializer = new XmlSerializer(typeof(Score.HighScores));
+                                serializer.Serialize(stream, score.sKineticHighScores);
+                            }
+                            finally
+                            {
+                                if (stream != null) stream.Close();
 
-                            container.Dispose();
+                                container.Dispose();
+                            }
                             waitingToSave = false;
                         }
                         else
@@ -309,13 +334,20 @@ namespace Kinetic_Kube_S_Xbox
                                 container.DeleteFile(Jumpfile);
                             }
 
-                            Stream stream = container.CreateFile(Jumpfile);
+                            Stream stream = null;
+                            try
+                            {
+                                stream = container.CreateFile(Jumpfile);
 
-                            XmlSerializer serializer = new XmlSerializer(typeof(Score.JumpHighScore));
-                            serializer.Serialize(stream, score.jumpHighScores);
-                            stream.Close();
+                                XmlSerializer serializer = new XmlSerializer(typeof(Score.JumpHighScore));
+                                serializer.Serialize(stream, score.jumpHighScores);
+                            }
+                            finally
+                            {
+                                if (stream != null) stream.Close();
 
-                            container.Dispose();
+                                container.Dispose();
+                            }
                             waitingToSaveJump = false;
                         }
                         else
@@ -353,13 +385,20 @@ namespace Kinetic_Kube_S_Xbox
                                 container.DeleteFile(SingleSurvivalFile);
                             }
 
-                            Stream stream = container.CreateFile(SingleSurvivalFile);
+                            Stream stream = null;
+                            try
+                            {
+                                stream = container.CreateFile(SingleSurvivalFile);
 
-                            XmlSerializer serializer = new XmlSerializer(typeof(Score.SingleSurvivalScore));
-                            serializer.Serialize(stream, score.singleSurvivalScores);
-                            stream.Close();
+                                XmlSerializer serializer = new XmlSerializer(typeof(Score.SingleSurvivalScore));
+                                serializer.Serialize(stream, score.singleSurvivalScores);
+                            }
+                            finally
+                            {
+                                if (stream != null) stream.Close();
 
-                            container.Dispose();
+                                container.Dispose();
+                            }
                             waitinToSaveSingleSurvival = false;
                         }
                         else

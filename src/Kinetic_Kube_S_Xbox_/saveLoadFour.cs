@@ -42,8 +42,8 @@ namespace Kinetic_Kube_S_Xbox
                 if (!(Guide.IsVisible || canSave))
                 {
                     canSave = true;
-                    globalResult = StorageDevice.BeginShowSelector(index, new AsyncCallback(SetDevice), null);
                     device = null;
+                    globalResult = StorageDevice.BeginShowSelector(index, new AsyncCallback(SetDevice), null);
                 }
             }
             catch
@@ -60,7 +60,7 @@ namespace Kinetic_Kube_S_Xbox
             }
             catch
             {
-
+                canSave = false;
             }
         }
         public void LoadGameFile()
@@ -88,9 +88,15 @@ namespace Kinetic_Kube_S_Xbox
                             Stream stream = container.OpenFile(testFile, FileMode.Open);
 
                             XmlSerializer serializer = new XmlSerializer(typeof(SaveInt));
-                            saveInt = (SaveInt)serializer.Deserialize(stream);
-                            stream.Close();
-                            container.Dispose();
+                            try
+                            {
+                                saveInt = (SaveInt)serializer.Deserialize(stream);
+                            }
+                            finally
+                            {
+                                stream.Close();
+                                container.Dispose();
+                            }
                             waitinToLoad = false;
                         }
                     }
@@ -123,13 +129,20 @@ namespace Kinetic_Kube_S_Xbox
                                 container.DeleteFile(testFile);
                             }
 
-                            Stream stream = container.CreateFile(testFile);
-                            
-                            XmlSerializer serializer = new XmlSerializer(typeof(SaveInt));
-                            serializer.Serialize(stream, saveInt);
-                            stream.Close();
+                            Stream stream = null;
+                            try
+                            {
+                                stream = container.CreateFile(testFile);
 
-                            container.Dispose();
+                                XmlSerializer serializer = new XmlSerializer(typeof(SaveInt));
+                                serializer.Serialize(stream, saveInt);
+                            }
+                            finally
+                            {
+                                if (stream != null) stream.Close();
+
+                                container.Dispose();
+                            }
                             waitingToSave = false;
                         }
                     }

@@ -40,7 +40,7 @@ namespace Kinetic_Kube_S_Xbox
         public int stateDecision = 0; //0=main,1=High,2=top
         public int currentScore = 0;
         public int oldScore = 0;
-        public string scoreString = "";
+        public string scoreString = "Score: 0";
 
 
 

@@ -35,7 +35,7 @@ namespace Kinetic_Kube_S_Xbox
 
         public int currentScore = 0;
         public int oldScore = 0;
-        public string scoreString = "";
+        public string scoreString = "Score: 0";
         public void rewriteScores()
         {
             if (!(oldScore == currentScore))
@@ -987,7 +987,7 @@ namespace Kinetic_Kube_S_Xbox
                                 else
                                     if (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released)
                                     {
-                                        game1.sounds.ralbevik.radio.play(game1.music);
+                                        game1.sounds.menu.reload.play(game1.music);
 
                                         expstore.purchase(game1);
                                     }

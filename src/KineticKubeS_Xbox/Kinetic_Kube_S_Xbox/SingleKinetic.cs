@@ -24,7 +24,7 @@ namespace Kinetic_Kube_S_Xbox
 
         public SpriteFont scoreFont;
         public Vector2 scoreVector;
-        public string scoreString = "";
+        public string scoreString = "Score: 0";
         public int currentScore = 0, oldScore = 0;
         public int enemiesBeaten, oldEnemiesBeaten;
         public int shipsRevived, oldShipsRevived;
