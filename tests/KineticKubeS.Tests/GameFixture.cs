@@ -107,6 +107,16 @@ namespace KineticKubeS.Tests
             return done(Game);
         }
 
+        // Frames until the round is over, the player jumping the kube; then its score stands in the table. The game
+        // records the score in the round's last frame, where bombs and shots still in the air may add to it before or
+        // after, so the table holds a score that the round had in that frame.
+        public void PlayRoundOut(Func<Game1, bool> playing, Func<Game1, int> score, Func<Game1, int[]> table, int maxFrames)
+        {
+            int lastFrameBegan = score(Game);
+            Assert.True(JumpUntil(g => { if (playing(g)) lastFrameBegan = score(g); return !playing(g); }, maxFrames));
+            Assert.Contains(table(Game), s => s >= lastFrameBegan && s <= score(Game));
+        }
+
         // The ship's player brings down an enemy in flight, once one is there.
         public void BringAnEnemyDown()
         {

@@ -47,11 +47,10 @@ namespace KineticKubeS.Tests
             fixture.Step();
             Assert.Equal(MultiPlayerKinetic.State.playing, game.multiPlayerKinetic.state);
             game.RunOneFrame();
-            Assert.True(fixture.StepUntil(g => g.multiPlayerKinetic.state != MultiPlayerKinetic.State.playing, 600));
+            fixture.PlayRoundOut(g => g.multiPlayerKinetic.state == MultiPlayerKinetic.State.playing, g => g.multiPlayerKinetic.currentScore, g => g.score.sKineticHighScores.score, 600);
             Assert.Equal(MultiPlayerKinetic.State.preGame, game.multiPlayerKinetic.state);
 
             Assert.True(game.multiPlayerKinetic.currentScore > 0);
-            Assert.Contains(game.multiPlayerKinetic.currentScore, game.score.sKineticHighScores.score);
             Assert.Equal(game.multiPlayerKinetic.enemiesBeaten, game.score.sKineticHighScores.enemiesBeaten);
             Assert.False(game.preGame.column[1].box[5].unlocked);
             fixture.Press(Buttons.DPadUp);

@@ -42,10 +42,9 @@ namespace KineticKubeS.Tests
                 game.RunOneFrame();
                 int experience = game.score.sKineticHighScores.experiencePoints;
 
-                Assert.True(fixture.JumpUntil(g => g.singleJump.state != SingleJump.State.playing, 60000));
+                fixture.PlayRoundOut(g => g.singleJump.state == SingleJump.State.playing, g => g.singleJump.currentScore, g => g.score.jumpHighScores.score, 60000);
                 Assert.Equal(SingleJump.State.preGame, game.singleJump.state);
                 Assert.True(game.singleJump.currentScore > 0);
-                Assert.Contains(game.singleJump.currentScore, game.score.jumpHighScores.score);
                 Assert.Equal("Exp: " + game.score.sKineticHighScores.experiencePoints, game.singleJump.equipment.expString);
                 game.RunOneFrame();
             }
