@@ -15,8 +15,8 @@ namespace Kinetic_Kube_S_Xbox
         public static class HighScoresCheck
         {
             public const int noHighScores = 0;
-            public const int loosingExp = 1;
-            public const int singleSurvival = 2;
+            public const int highScore = 1;
+            public const int bestScore = 2;
         }
 
         //For writing experience
@@ -278,7 +278,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oYessur, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, kineticNameEntered, null);
                     }
                     catch
                     {
@@ -297,7 +297,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oYessur, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, kineticNameEntered, null);
                         }
                         catch
                         {
@@ -312,7 +312,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                 }
 
-                return 2;
+                return HighScoresCheck.bestScore;
             }
             else if (scoreBeaten == true)
             {
@@ -320,7 +320,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oYessur, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, kineticNameEntered, null);
                     }
                     catch
                     {
@@ -339,7 +339,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oYessur, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, kineticNameEntered, null);
                         }
                         catch
                         {
@@ -353,10 +353,10 @@ namespace Kinetic_Kube_S_Xbox
                         }
                     }
                 }
-                return 1;
+                return HighScoresCheck.highScore;
             }
 
-            return 0;
+            return HighScoresCheck.noHighScores;
         }
 
         public int checkJumpHighScores(int currentScore, Game1 game1)
@@ -416,7 +416,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oJumpSir, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, jumpNameEntered, null);
                     }
                     catch
                     {
@@ -435,7 +435,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oJumpSir, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, jumpNameEntered, null);
                         }
                         catch
                         {
@@ -450,7 +450,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                 }
 
-                return 2;
+                return HighScoresCheck.bestScore;
             }
             else if (scoreBeaten == true)
             {
@@ -458,7 +458,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oJumpSir, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, jumpNameEntered, null);
                     }
                     catch
                     {
@@ -477,7 +477,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oJumpSir, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, jumpNameEntered, null);
                         }
                         catch
                         {
@@ -491,10 +491,10 @@ namespace Kinetic_Kube_S_Xbox
                         }
                     }
                 }
-                return 1;
+                return HighScoresCheck.highScore;
             }
 
-            return 0;
+            return HighScoresCheck.noHighScores;
         }
 
         public string changePlayersNameToDefault(string nameString)
@@ -560,7 +560,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oSingleSurvivalSir, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, singleSurvivalNameEntered, null);
                     }
                     catch
                     {
@@ -579,7 +579,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, oSingleSurvivalSir, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New Best Score!", "Please enter your name.", playersName, singleSurvivalNameEntered, null);
                         }
                         catch
                         {
@@ -594,7 +594,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                 }
 
-                return 2;
+                return HighScoresCheck.bestScore;
             }
             else if (scoreBeaten == true)
             {
@@ -602,7 +602,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     try
                     {
-                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oSingleSurvivalSir, null);
+                        Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, singleSurvivalNameEntered, null);
                     }
                     catch
                     {
@@ -621,7 +621,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         try
                         {
-                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, oSingleSurvivalSir, null);
+                            Guide.BeginShowKeyboardInput(game1.playerIndex[0], "New High Score!", "Please enter your name.", playersName, singleSurvivalNameEntered, null);
                         }
                         catch
                         {
@@ -635,12 +635,12 @@ namespace Kinetic_Kube_S_Xbox
                         }
                     }
                 }
-                return 1;
+                return HighScoresCheck.highScore;
             }
 
-            return 0;
+            return HighScoresCheck.noHighScores;
         }
-        protected void oYessur(IAsyncResult r)
+        protected void kineticNameEntered(IAsyncResult r)
         {
             try
             {
@@ -659,7 +659,7 @@ namespace Kinetic_Kube_S_Xbox
             storageManager.waitingToSave = true;
         }
 
-        protected void oJumpSir(IAsyncResult r)
+        protected void jumpNameEntered(IAsyncResult r)
         {
             try
             {
@@ -678,7 +678,7 @@ namespace Kinetic_Kube_S_Xbox
             storageManager.waitingToSaveJump = true;
         }
 
-        protected void oSingleSurvivalSir(IAsyncResult r)
+        protected void singleSurvivalNameEntered(IAsyncResult r)
         {
             try
             {

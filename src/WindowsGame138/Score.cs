@@ -996,12 +996,12 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 state = State.preGame;
                             }
-                            else if (stateDecision == Score.HighScoresCheck.loosingExp)
+                            else if (stateDecision == Score.HighScoresCheck.highScore)
                             {
                                 game1.sounds.score.clapping.playSoundEffectLoud(game1.music);
                                 state = State.preGame;
                             }
-                            else if (stateDecision == Score.HighScoresCheck.singleSurvival)
+                            else if (stateDecision == Score.HighScoresCheck.bestScore)
                             {
                                 game1.sounds.score.cheer.playSoundEffectLoud(game1.music);
                                 state = State.preGame;

@@ -97,11 +97,11 @@ namespace KineticKubeS.Tests
             Assert.Equal(Score.HighScoresCheck.noHighScores, score.checkSingleSurvivalHighScores(100, game));
             Assert.Equal(new[] { 800, 700, 600, 500, 400, 300, 200, 100 }, score.singleSurvivalScores.score);
 
-            Assert.Equal(Score.HighScoresCheck.loosingExp, score.checkSingleSurvivalHighScores(150, game));
+            Assert.Equal(Score.HighScoresCheck.highScore, score.checkSingleSurvivalHighScores(150, game));
             Assert.Equal(new[] { 800, 700, 600, 500, 400, 300, 200, 150 }, score.singleSurvivalScores.score);
             Assert.Equal("Pilot", score.singleSurvivalScores.name[7]);
 
-            Assert.Equal(Score.HighScoresCheck.singleSurvival, score.checkSingleSurvivalHighScores(801, game));
+            Assert.Equal(Score.HighScoresCheck.bestScore, score.checkSingleSurvivalHighScores(801, game));
             Assert.Equal(new[] { 801, 800, 700, 600, 500, 400, 300, 200 }, score.singleSurvivalScores.score);
             Assert.Equal(new[] { "Pilot", "Rank 0", "Rank 1" }, score.singleSurvivalScores.name.Take(3));
             fixture.Step(2);
