@@ -17,7 +17,7 @@ namespace Kinetic_Kube_S_Xbox
     {
         //Saving/Loading Data
         StorageDevice device;
-        string containerNameSK = "Ralbevik";
+        string containerName = "Ralbevik";
         string SKfile = "singleKineticFile.sav";
         string Jumpfile = "jumpFile.sav";
         string SingleSurvivalFile = "SingleSurvivalFile.sav";
@@ -101,7 +101,7 @@ namespace Kinetic_Kube_S_Xbox
                         {
                             if (device != null && device.IsConnected)
                             {
-                                IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                                IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                                 result.AsyncWaitHandle.WaitOne();
                                 StorageContainer container = device.EndOpenContainer(result);
 
@@ -159,7 +159,7 @@ namespace Kinetic_Kube_S_Xbox
                         {
                             if (device != null && device.IsConnected)
                             {
-                                IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                                IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                                 result.AsyncWaitHandle.WaitOne();
                                 StorageContainer container = device.EndOpenContainer(result);
 
@@ -214,7 +214,7 @@ namespace Kinetic_Kube_S_Xbox
                         {
                             if (device != null && device.IsConnected)
                             {
-                                IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                                IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                                 result.AsyncWaitHandle.WaitOne();
                                 StorageContainer container = device.EndOpenContainer(result);
 
@@ -272,7 +272,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (device != null && device.IsConnected)
                         {
-                            IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                            IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                             result.AsyncWaitHandle.WaitOne();
                             StorageContainer container = device.EndOpenContainer(result);
 
@@ -323,7 +323,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (device != null && device.IsConnected)
                         {
-                            IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                            IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                             result.AsyncWaitHandle.WaitOne();
                             StorageContainer container = device.EndOpenContainer(result);
 
@@ -374,7 +374,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (device != null && device.IsConnected)
                         {
-                            IAsyncResult result = device.BeginOpenContainer(containerNameSK, null, null);
+                            IAsyncResult result = device.BeginOpenContainer(containerName, null, null);
                             result.AsyncWaitHandle.WaitOne();
                             StorageContainer container = device.EndOpenContainer(result);
 
