@@ -69,7 +69,7 @@ namespace Kinetic_Kube_S_Xbox
             buildingController.maxShrink = 90;
             buildingController.minShrink = 45;
 
-            //創建並開啟所有房屋
+            //create and start all the buildings
             buildings = new BlackBuildings[numBuildings];
             for (int i = 0; i < numBuildings; i++)
             {
@@ -88,7 +88,7 @@ namespace Kinetic_Kube_S_Xbox
         public void setBuildings()
         {
 
-            //設置第一棟房屋
+            //set the first building
             buildings[0].rect.X = solveBuildingX();
             buildings[0].rect.Y = solveBuildingY();
             buildings[0].speed = random.Next(buildingController.minSpeed, buildingController.maxSpeed);

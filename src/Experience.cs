@@ -378,7 +378,7 @@ namespace Kinetic_Kube_S_Xbox
 		}
 		#endregion
 
-		#region emur
+		#region enums
 		public enum State
 		{
 			none,

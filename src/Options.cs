@@ -61,7 +61,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     volumeController.rect.X = volumeController.minBounds - volumeController.rect.Width / 2;
                 }
-                game1.music.volumeFloat = (volumeController.rect.X + volumeController.rect.Width / 2 - 742) * 100 / 356;
+                game1.music.volumeFloat = (volumeController.rect.X + volumeController.rect.Width / 2 - volumeController.minBounds) * 100 / 356;
                 game1.music.setVolume();
             }
             else if (game1.pad[0].DPad.Right == ButtonState.Pressed || game1.pad[0].ThumbSticks.Left.X > .1)
@@ -71,7 +71,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     volumeController.rect.X = volumeController.maxBounds - volumeController.rect.Width / 2;
                 }
-                game1.music.volumeFloat = (volumeController.rect.X + volumeController.rect.Width / 2 - 742) * 100 / 356;
+                game1.music.volumeFloat = (volumeController.rect.X + volumeController.rect.Width / 2 - volumeController.minBounds) * 100 / 356;
                 game1.music.setVolume();
             }
         }
