@@ -80,7 +80,7 @@ namespace Kinetic_Kube_S_Xbox
     public void set()
     {
         redArrow.state = RedArrowState.volume;
-        redArrow.rect.Y = 0;
+        redArrow.rect.Y = redArrow.volumeInt;
     }
     public void load(ContentManager content)
     {

@@ -76,7 +76,7 @@ namespace Kinetic_Kube_S_Xbox
                 singleSurvivalScores.oldName[i] = "Nova Games";
             }
 
-            singleSurvivalWriteScores.numScores = 8;
+            singleSurvivalWriteScores.numScores = numSurvivalHighScores;
             singleSurvivalWriteScores.numberPosition = new Vector2[singleSurvivalWriteScores.numScores];
             singleSurvivalWriteScores.namePosition = new Vector2[singleSurvivalWriteScores.numScores];
             singleSurvivalWriteScores.scorePosition = new Vector2[singleSurvivalWriteScores.numScores];
@@ -122,7 +122,7 @@ namespace Kinetic_Kube_S_Xbox
                 jumpHighScores.oldName[i] = "Nova Games";
             }
 
-            jumpWriteScores.numScores = 5;
+            jumpWriteScores.numScores = numJumpHighScores;
             jumpWriteScores.numberPosition = new Vector2[jumpWriteScores.numScores];
             jumpWriteScores.namePosition = new Vector2[jumpWriteScores.numScores];
             jumpWriteScores.scorePosition = new Vector2[jumpWriteScores.numScores];
@@ -154,7 +154,7 @@ namespace Kinetic_Kube_S_Xbox
             fontVector = font.MeasureString("A");
 
             //Initializes your aswell as each new score
-            sKineticWriteScores.numScores = 8;
+            sKineticWriteScores.numScores = numHighScores;
             sKineticWriteScores.numberPosition = new Vector2[sKineticWriteScores.numScores];
             sKineticWriteScores.namePosition = new Vector2[sKineticWriteScores.numScores];
             sKineticWriteScores.scorePosition = new Vector2[sKineticWriteScores.numScores];
