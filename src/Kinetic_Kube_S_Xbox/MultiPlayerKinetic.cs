@@ -63,14 +63,11 @@ namespace Kinetic_Kube_S_Xbox
                 if (!Guide.IsVisible)
                 {
                     SignedInGamer signedInGamer = Gamer.SignedInGamers[game1.playerIndex[0]];
-                    bool flag = signedInGamer != null;
-                    if (flag)
+                    if (signedInGamer != null)
                     {
-                        flag = signedInGamer.IsSignedInToLive;
-                        if (flag)
+                        if (signedInGamer.IsSignedInToLive)
                         {
-                            flag = (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked);
-                            if (flag)
+                            if (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked)
                             {
                                 Guide.ShowComposeMessage(game1.playerIndex[0], "Kinetic Kube S\r\n\r\nHighscore: " + game1.score.sKineticHighScores.score[0].ToString() + "\r\nMode: Single - Kinetic\r\n\r\nDownload Kinetic Kube S from the 'Indie Games' section of the Dashboard and try to beat my score!", null);
                             }
@@ -98,14 +95,11 @@ namespace Kinetic_Kube_S_Xbox
                 if (!Guide.IsVisible)
                 {
                     SignedInGamer signedInGamer = Gamer.SignedInGamers[game1.playerIndex[0]];
-                    bool flag = signedInGamer != null;
-                    if (flag)
+                    if (signedInGamer != null)
                     {
-                        flag = signedInGamer.IsSignedInToLive;
-                        if (flag)
+                        if (signedInGamer.IsSignedInToLive)
                         {
-                            flag = (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked);
-                            if (flag)
+                            if (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked)
                             {
                                 Guide.ShowComposeMessage(game1.playerIndex[0], "Game: Kinetic Kube S\r\n\r\nMode: Multiplayer - Kinetic\r\n\r\nI unlocked <" + game1.preGame.column[columnInt].box[rowInt].title + ">.\r\nHave you? Check the 'Indie Games' section of the dashboard for Kinetic Kube S.", null);
                             }
@@ -138,9 +132,8 @@ namespace Kinetic_Kube_S_Xbox
 
         public void updatePreGame(Game1 game1)
         {
-            bool flag = game1.experience.equipState == Experience.EquipState.easy;
             
-            if (flag)
+            if (game1.experience.equipState == Experience.EquipState.easy)
             {
                 game1.experience.equipState = Experience.EquipState.none;
             }
@@ -148,16 +141,14 @@ namespace Kinetic_Kube_S_Xbox
             {
                 case (PreGameState.controllers):
                     game1.chooseControllers.update(game1);
-                    flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
-                    if (flag)
+                    if (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released))
                     {
                         game1.sounds.menu.scroll.play(game1.music);
                         preGameState = PreGameState.play;
                     }
                     else
                     {
-                        flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                        if (flag)
+                        if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                         {
                             game1.sounds.menu.back.play(game1.music);
                             game1.gameState.generalState = GameState.GeneralState.mainMenu;
@@ -167,8 +158,7 @@ namespace Kinetic_Kube_S_Xbox
                     }                    
                     break;
                 case (PreGameState.play):
-                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                    if (flag)
+                    if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                     {
                         game1.sounds.menu.back.play(game1.music);
                         game1.gameState.generalState = GameState.GeneralState.mainMenu;
@@ -177,8 +167,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        flag = (game1.pad[0].Buttons.A == ButtonState.Pressed && game1.oldPad[0].Buttons.A == ButtonState.Released);
-                        if (flag)
+                        if (game1.pad[0].Buttons.A == ButtonState.Pressed && game1.oldPad[0].Buttons.A == ButtonState.Released)
                         {
                             game1.aiming.set(game1);
                             enemiesBeaten = 0;
@@ -192,8 +181,7 @@ namespace Kinetic_Kube_S_Xbox
                             rewriteScores();
                             state = State.playing;
 
-                            flag = !game1.padAlive[1];
-                            if (flag)
+                            if (!game1.padAlive[1])
                             {
                                 game1.experience.equipState = Experience.EquipState.easy;
                             }
@@ -212,24 +200,21 @@ namespace Kinetic_Kube_S_Xbox
                         }
                         else
                         {
-                            flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
-                            if (flag)
+                            if (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released))
                             {
                                 game1.sounds.menu.scroll.play(game1.music);
                                 preGameState = PreGameState.highScore;
                             }
                             else
                             {
-                                flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
-                                if (flag)
+                                if (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released))
                                 {
                                     game1.sounds.menu.scroll.play(game1.music);
                                     preGameState = PreGameState.controllers;
                                 }
                                 else
                                 {
-                                    flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
-                                    if (flag)
+                                    if (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released)
                                     {
                                         game1.theTheater.setTutorials(game1.music.soundOn);
                                         game1.gameState.generalState = GameState.GeneralState.tutorial;
@@ -242,8 +227,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     break;
                 case (PreGameState.highScore):
-                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                    if (flag)
+                    if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                     {
                         game1.sounds.menu.back.play(game1.music);
                         game1.gameState.generalState = GameState.GeneralState.mainMenu;
@@ -252,23 +236,20 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
-                        if (flag)
+                        if (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released)
                         {
                             sendHighScore(game1);
                         }
                         else
                         {
-                            flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
-                            if (flag)
+                            if (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released))
                             {
                                 game1.sounds.menu.scroll.play(game1.music);
                                 preGameState = PreGameState.play;
                             }
                             else
                             {
-                                flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
-                                if (flag)
+                                if (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released))
                                 {
                                     game1.sounds.menu.scroll.play(game1.music);
                                     preGameState = PreGameState.expStore;
@@ -279,8 +260,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     break;
                 case (PreGameState.expStore):
-                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                    if (flag)
+                    if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                     {
                         game1.sounds.menu.back.play(game1.music);
                         game1.gameState.generalState = GameState.GeneralState.mainMenu;
@@ -289,16 +269,14 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
-                        if (flag)
+                        if (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released))
                         {
                             game1.sounds.menu.scroll.play(game1.music);
                             preGameState = PreGameState.highScore;
                         }
                         else
                         {
-                            flag = (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released));
-                            if (flag)
+                            if (game1.holdingLefttoDown(0) || (game1.pad[0].DPad.Down == ButtonState.Pressed && game1.oldPad[0].DPad.Down == ButtonState.Released))
                             {
                                 game1.sounds.menu.scroll.play(game1.music);
                                 preGameState = PreGameState.awards;
@@ -314,8 +292,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     break;
                 case (PreGameState.awards):
-                    flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                    if (flag)
+                    if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                     {
                         game1.sounds.menu.back.play(game1.music);
                         game1.gameState.generalState = GameState.GeneralState.mainMenu;
@@ -324,8 +301,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
-                        if (flag)
+                        if (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released)
                         {
                             switch (game1.preGame.columnState)
                             {
@@ -333,43 +309,37 @@ namespace Kinetic_Kube_S_Xbox
                                     switch (game1.preGame.column[0].rowState)
                                     {
                                         case (PreGame.RowState.one):
-                                            flag = game1.preGame.column[0].box[0].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[0].unlocked)
                                             {
                                                 sendAward(game1, 0, 0);
                                             }
                                             break;
                                         case (PreGame.RowState.two):
-                                            flag = game1.preGame.column[0].box[1].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[1].unlocked)
                                             {
                                                 sendAward(game1, 0, 1);
                                             }
                                             break;
                                         case (PreGame.RowState.three):
-                                            flag = game1.preGame.column[0].box[2].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[2].unlocked)
                                             {
                                                 sendAward(game1, 0, 2);
                                             }
                                             break;
                                         case (PreGame.RowState.four):
-                                            flag = game1.preGame.column[0].box[3].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[3].unlocked)
                                             {
                                                 sendAward(game1, 0, 3);
                                             }
                                             break;
                                         case (PreGame.RowState.five):
-                                            flag = game1.preGame.column[0].box[4].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[4].unlocked)
                                             {
                                                 sendAward(game1, 0, 4);
                                             }
                                             break;
                                         case (PreGame.RowState.six):
-                                            flag = game1.preGame.column[0].box[5].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[0].box[5].unlocked)
                                             {
                                                 sendAward(game1, 0, 5);
                                             }
@@ -380,43 +350,37 @@ namespace Kinetic_Kube_S_Xbox
                                     switch (game1.preGame.column[1].rowState)
                                     {
                                         case (PreGame.RowState.one):
-                                            flag = game1.preGame.column[1].box[0].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[0].unlocked)
                                             {
                                                 sendAward(game1, 1, 0);
                                             }
                                             break;
                                         case (PreGame.RowState.two):
-                                            flag = game1.preGame.column[1].box[1].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[1].unlocked)
                                             {
                                                 sendAward(game1, 1, 1);
                                             }
                                             break;
                                         case (PreGame.RowState.three):
-                                            flag = game1.preGame.column[1].box[2].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[2].unlocked)
                                             {
                                                 sendAward(game1, 1, 2);
                                             }
                                             break;
                                         case (PreGame.RowState.four):
-                                            flag = game1.preGame.column[1].box[3].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[3].unlocked)
                                             {
                                                 sendAward(game1, 1, 3);
                                             }
                                             break;
                                         case (PreGame.RowState.five):
-                                            flag = game1.preGame.column[1].box[4].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[4].unlocked)
                                             {
                                                 sendAward(game1, 1, 4);
                                             }
                                             break;
                                         case (PreGame.RowState.six):
-                                            flag = game1.preGame.column[1].box[5].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[1].box[5].unlocked)
                                             {
                                                 sendAward(game1, 1, 5);
                                             }
@@ -427,43 +391,37 @@ namespace Kinetic_Kube_S_Xbox
                                     switch (game1.preGame.column[2].rowState)
                                     {
                                         case (PreGame.RowState.one):
-                                            flag = game1.preGame.column[2].box[0].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[0].unlocked)
                                             {
                                                 sendAward(game1, 2, 0);
                                             }
                                             break;
                                         case (PreGame.RowState.two):
-                                            flag = game1.preGame.column[2].box[1].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[1].unlocked)
                                             {
                                                 sendAward(game1, 2, 1);
                                             }
                                             break;
                                         case (PreGame.RowState.three):
-                                            flag = game1.preGame.column[2].box[2].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[2].unlocked)
                                             {
                                                 sendAward(game1, 2, 2);
                                             }
                                             break;
                                         case (PreGame.RowState.four):
-                                            flag = game1.preGame.column[2].box[3].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[3].unlocked)
                                             {
                                                 sendAward(game1, 2, 3);
                                             }
                                             break;
                                         case (PreGame.RowState.five):
-                                            flag = game1.preGame.column[2].box[4].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[4].unlocked)
                                             {
                                                 sendAward(game1, 2, 4);
                                             }
                                             break;
                                         case (PreGame.RowState.six):
-                                            flag = game1.preGame.column[2].box[5].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[2].box[5].unlocked)
                                             {
                                                 sendAward(game1, 2, 5);
                                             }
@@ -474,43 +432,37 @@ namespace Kinetic_Kube_S_Xbox
                                     switch (game1.preGame.column[3].rowState)
                                     {
                                         case (PreGame.RowState.one):
-                                            flag = game1.preGame.column[3].box[0].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[0].unlocked)
                                             {
                                                 sendAward(game1, 3, 0);
                                             }
                                             break;
                                         case (PreGame.RowState.two):
-                                            flag = game1.preGame.column[3].box[1].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[1].unlocked)
                                             {
                                                 sendAward(game1, 3, 1);
                                             }
                                             break;
                                         case (PreGame.RowState.three):
-                                            flag = game1.preGame.column[3].box[2].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[2].unlocked)
                                             {
                                                 sendAward(game1, 3, 2);
                                             }
                                             break;
                                         case (PreGame.RowState.four):
-                                            flag = game1.preGame.column[3].box[3].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[3].unlocked)
                                             {
                                                 sendAward(game1, 3, 3);
                                             }
                                             break;
                                         case (PreGame.RowState.five):
-                                            flag = game1.preGame.column[3].box[4].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[4].unlocked)
                                             {
                                                 sendAward(game1, 3, 4);
                                             }
                                             break;
                                         case (PreGame.RowState.six):
-                                            flag = game1.preGame.column[3].box[5].unlocked;
-                                            if (flag)
+                                            if (game1.preGame.column[3].box[5].unlocked)
                                             {
                                                 sendAward(game1, 3, 5);
                                             }
@@ -521,11 +473,9 @@ namespace Kinetic_Kube_S_Xbox
                         } 
                         else
                         {
-                            flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
-                            if (!flag)
+                            if (!(game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released))
                             {
-                                flag = (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released));
-                                if (flag)
+                                if (game1.holdingLefttoUp(0) || (game1.pad[0].DPad.Up == ButtonState.Pressed && game1.oldPad[0].DPad.Up == ButtonState.Released))
                                 {
                                     game1.sounds.menu.scroll.play(game1.music);
                                     preGameState = PreGameState.expStore;
@@ -553,8 +503,7 @@ namespace Kinetic_Kube_S_Xbox
                     difficulty.updateDifficulty(game1); 
                 break;
                 case (State.playing):
-                    bool flag = ((game1.pad[0].Buttons.Start == ButtonState.Pressed && game1.oldPad[0].Buttons.Start == ButtonState.Released) || !game1.pad[0].IsConnected || Guide.IsVisible);
-                    if (flag)
+                    if ((game1.pad[0].Buttons.Start == ButtonState.Pressed && game1.oldPad[0].Buttons.Start == ButtonState.Released) || !game1.pad[0].IsConnected || Guide.IsVisible)
                     {
                         state = State.paused;
                     }
@@ -563,22 +512,20 @@ namespace Kinetic_Kube_S_Xbox
                         switch (game1.purpleKube.state)
                         {
                             case (PurpleKube.State.onFloor):
-                                flag = game1.purpleKube.startJump(game1);  
-                                if (!flag)
+                                if (!game1.purpleKube.startJump(game1))
                                 {
                                     game1.purpleKube.moveLeftAndRight(game1);
                                 }
                                 break;
                             case (PurpleKube.State.jumping):
-                                flag = game1.purpleKube.updateJump(game1);
-                                if (flag)
+                                if (game1.purpleKube.updateJump(game1))
                                 {
                                     currentScore = currentScore + 500;  
                                     game1.numbers.p_500.spawnOne(game1.purpleKube.rect.X, game1.purpleKube.rect.Bottom);
                                 }
                                 break;
                             case (PurpleKube.State.particles):
-                                flag = game1.purpleKube.particle.update();
+                                game1.purpleKube.particle.update();
                                 break;
                         }
 
@@ -586,51 +533,44 @@ namespace Kinetic_Kube_S_Xbox
                         switch (game1.kube.state)
                         {
                             case (KineticKube.State.onFloor): 
-                                flag = game1.kube.startJump(game1); 
-                                if (!flag)
+                                if (!game1.kube.startJump(game1))
                                 {
                                     game1.kube.moveLeftAndRight(game1); 
                                 }
                                 break;
                             case (KineticKube.State.jumping): 
-                                flag = game1.kube.updateJump(game1);
-                                if (flag)
+                                if (game1.kube.updateJump(game1))
                                 {
                                     currentScore = currentScore + 500;  
                                     game1.numbers.p_500.spawnOne(game1.kube.rect.X, game1.kube.rect.Bottom);
                                 }
                                 break;
                             case (KineticKube.State.particles): 
-                                flag = game1.kube.particle.update();
-                                if (flag)
+                                if (game1.kube.particle.update())
                                 {
                                     game1.sounds.stopSurvivalKinetic();
                                     game1.sounds.stopSingleKinetic(); 
-                                    flag = enemiesBeaten > game1.score.sKineticHighScores.enemiesBeaten;
-                                    if (flag)
+                                    if (enemiesBeaten > game1.score.sKineticHighScores.enemiesBeaten)
                                     {
                                         game1.score.sKineticHighScores.enemiesBeaten = enemiesBeaten;
                                     }
 
                                     stateDecision = game1.score.sKineticCheckHighScores(currentScore, game1);
 
-                                    flag = (stateDecision == 0);
-                                    if (flag)
+                                    if (stateDecision == 0)
                                     {
                                         state = State.preGame;
                                     }
                                     else
                                     {
-                                        flag = (stateDecision == 1);
-                                        if (flag)
+                                        if (stateDecision == 1)
                                         {
                                             game1.sounds.score.clapping.playSoundEffectLoud(game1.music);
                                             state = State.preGame;
                                         } 
                                         else
                                         {
-                                            flag = (stateDecision == 2);
-                                            if (flag)
+                                            if (stateDecision == 2)
                                             {
                                                 game1.sounds.score.cheer.playSoundEffectLoud(game1.music);
                                                 state = State.preGame;
@@ -642,8 +582,7 @@ namespace Kinetic_Kube_S_Xbox
                         }
 
                         game1.buildings.spawn(game1);
-                        flag = game1.kube.alive;
-                        if (flag)
+                        if (game1.kube.alive)
                         {
                             game1.buildings.move(game1);
                         }
@@ -676,30 +615,26 @@ namespace Kinetic_Kube_S_Xbox
                         game1.singleKinetic.enemiesBeaten = enemiesBeaten;
                         game1.singleKinetic.shipsRevived = shipsRevived;
 
-                        flag = (game1.preGame.checkDevScore(game1) != 0);
                         //check for award for devscore, and if one is awarded, spawn award
-                        if (flag)
+                        if (game1.preGame.checkDevScore(game1) != 0)
                         {
                             awardUnlocked.setSpawn();
                             game1.experience.addExp450(game1);
                         }
 
-                        flag = (game1.preGame.checkEnemiesInGame(game1) != 0);
-                        if (flag)
+                        if (game1.preGame.checkEnemiesInGame(game1) != 0)
                         {
                             awardUnlocked.setSpawn();
                             game1.experience.addExp100(game1);
                         }
 
-                        flag = (game1.preGame.checkHighScores(game1) != 0);
-                        if (flag)
+                        if (game1.preGame.checkHighScores(game1) != 0)
                         {
                             awardUnlocked.setSpawn();
                             game1.experience.addExp50(game1);
                         }
 
-                        flag = (game1.preGame.checkRevivals(game1) != 0);
-                        if (flag)
+                        if (game1.preGame.checkRevivals(game1) != 0)
                         {
                             awardUnlocked.setSpawn();
                             game1.experience.addExp200(game1);
@@ -718,8 +653,7 @@ namespace Kinetic_Kube_S_Xbox
 
         public void rewriteScores()
         {
-            bool flag = (oldScore != currentScore);
-            if (flag)
+            if (oldScore != currentScore)
             {
                 oldScore = currentScore;
                 scoreString = "Score: " + currentScore.ToString(); 
@@ -837,16 +771,14 @@ namespace Kinetic_Kube_S_Xbox
         
             public bool updateDifficulty(Game1 game1)
             {
-                bool flag = (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released);
-                if (flag)
+                if (game1.pad[0].Buttons.Y == ButtonState.Pressed && game1.oldPad[0].Buttons.Y == ButtonState.Released)
                 {
                     game1.multiPlayerKinetic.state = State.playing; 
                     game1.music.playAction();
                 }
                 else
                 {
-                    flag = (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released);
-                    if (flag)
+                    if (game1.pad[0].Buttons.X == ButtonState.Pressed && game1.oldPad[0].Buttons.X == ButtonState.Released)
                     {
                         game1.multiPlayerKinetic.state = State.playing;
                         game1.experience.equipState = Experience.EquipState.easy;
@@ -854,8 +786,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        flag = (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released);
-                        if (flag)
+                        if (game1.pad[0].Buttons.B == ButtonState.Pressed && game1.oldPad[0].Buttons.B == ButtonState.Released)
                         {
                             game1.multiPlayerKinetic.state = State.preGame;
                         }
@@ -894,11 +825,9 @@ namespace Kinetic_Kube_S_Xbox
 
             public bool spawn(Game1 game1)
             {
-                bool flag = (readyToSpawn);
-                if (flag)
+                if (readyToSpawn)
                 {
-                    flag = !alive;
-                    if (flag)
+                    if (!alive)
                     {
                         game1.sounds.score.laughing.playSoundEffectLoud(game1.music);
                         readyToSpawn = false; 
@@ -912,12 +841,10 @@ namespace Kinetic_Kube_S_Xbox
 
             public void update()
             {
-                bool flag = alive;
-                if (flag)
+                if (alive)
                 {
                     rect.X = rect.X - speed;
-                    flag = rect.Right > 0;
-                    if (!flag)
+                    if (rect.Right <= 0)
                     {
                         alive = false;
                     }
