@@ -306,16 +306,16 @@ namespace Kinetic_Kube_S_Xbox
                                                 game1.sounds.stopSingleJump();
                                                 stateDecision = game1.score.checkJumpHighScores(currentScore, game1);
                                                 equipment.writeExp(game1); //this will update the exp points
-                                                if (stateDecision == 0)
+                                                if (stateDecision == Score.HighScoresCheck.noHighScores)
                                                 {
                                                     state = State.preGame;
                                                 }
-                                                else if (stateDecision == 1)
+                                                else if (stateDecision == Score.HighScoresCheck.highScore)
                                                 {
                                                     game1.sounds.score.clapping.playSoundEffectLoud(game1.music);
                                                     state = State.preGame;
                                                 }
-                                                else if (stateDecision == 2)
+                                                else if (stateDecision == Score.HighScoresCheck.bestScore)
                                                 {
                                                     game1.sounds.score.cheer.playSoundEffectLoud(game1.music);
                                                     state = State.preGame;

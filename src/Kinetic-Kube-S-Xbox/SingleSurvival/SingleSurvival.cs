@@ -170,18 +170,18 @@ namespace Kinetic_Kube_S_Xbox
                             stateDecision = game1.score.checkSingleSurvivalHighScores(currentScore, game1);
                             preGame.expstore.writeExp(game1.score.sKineticHighScores.experiencePoints);
 
-                            if (stateDecision == 0)
+                            if (stateDecision == Score.HighScoresCheck.noHighScores)
                             {
                                 state = State.preGame;
                             }
                             else
-                                if (stateDecision == 1)
+                                if (stateDecision == Score.HighScoresCheck.highScore)
                                 {
                                     game1.sounds.score.clapping.playSoundEffectLoud(game1.music);
                                     state = State.preGame;
                                 }
                             else
-                                    if (stateDecision == 2)
+                                    if (stateDecision == Score.HighScoresCheck.bestScore)
                                     {
                                         game1.sounds.score.cheer.playSoundEffectLoud(game1.music);
                                         state = State.preGame;
