@@ -2,8 +2,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Graphics;
@@ -908,8 +906,7 @@ namespace Kinetic_Kube_S_Xbox
 
                 if (!Guide.IsVisible)
                 {
-                    SignedInGamer gamer;
-                    gamer = Gamer.SignedInGamers[game1.playerIndex[0]];
+                    SignedInGamer gamer = Gamer.SignedInGamers[game1.playerIndex[0]];
                     if (gamer != null)
                     {
 
@@ -1061,7 +1058,7 @@ namespace Kinetic_Kube_S_Xbox
             back.X -= 2;
 
             spriteBatch.DrawString(scoreFont, text, back, Color.Black);
-            back.X -= -1;
+            back.X += 1;
             back.Y -= 1;
             spriteBatch.DrawString(scoreFont, text, back, Color.Black);
             back.Y += 2;

@@ -38,7 +38,7 @@ namespace Kinetic_Kube_S_Xbox
         public string scoreString = "Score: 0";
         public void rewriteScores()
         {
-            if (!(oldScore == currentScore))
+            if (oldScore != currentScore)
             {
                 oldScore = currentScore;
                 scoreString = "Score: " + currentScore.ToString();
@@ -59,7 +59,7 @@ namespace Kinetic_Kube_S_Xbox
         public string difficultyString = "";
         public void rewriteDifficulty(Game1 game1)
         {
-            if (!(oldDifficulty == game1.decisionMaker.difficulty))
+            if (oldDifficulty != game1.decisionMaker.difficulty)
             {
                 oldDifficulty = game1.decisionMaker.difficulty;
                 difficultyString = "Round: " + game1.decisionMaker.difficulty.ToString();
@@ -79,8 +79,7 @@ namespace Kinetic_Kube_S_Xbox
                         {
                             try
                             {
-                                GamerPrivileges privileges = signedInGamer.Privileges;
-                                if (privileges.AllowCommunication != GamerPrivilegeSetting.Blocked)
+                                if (signedInGamer.Privileges.AllowCommunication != GamerPrivilegeSetting.Blocked)
                                 {
                                     Guide.ShowComposeMessage(game1.playerIndex[0], "Kinetic Kube S\r\n\r\nHighscore: " + game1.score.singleSurvivalScores.score[0].ToString() + "\r\nMode: Single - Survival" + "\r\n\r\nDownload Kinetic Kube S from the 'Indie Games' section of the Dashboard and try to beat my score!", null);
                                 }
@@ -303,7 +302,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 whiteBox = content.Load<Texture2D>("whitebox");
 
-                back = content.Load<Texture2D>("SingleSurvival" + '\\' + "equipment" + '\\' + "back");
+                back = content.Load<Texture2D>("SingleSurvival\\equipment\\back");
 
                 laserCoverRect = new Rectangle(500, 268, 78, 71);
                 purpleCoverRect = new Rectangle(577, 268, 79, 71);
@@ -446,11 +445,11 @@ namespace Kinetic_Kube_S_Xbox
                 greenPulseY = 418;
 
 
-                back = content.Load<Texture2D>("SingleSurvival" + '\\' + "expStore" + '\\' + "back");
-                selector = content.Load<Texture2D>("SingleSurvival" + '\\' + "expStore" + '\\' + "selector");
+                back = content.Load<Texture2D>("SingleSurvival\\expStore\\back");
+                selector = content.Load<Texture2D>("SingleSurvival\\expStore\\selector");
                 selectorRect = new Rectangle(436, laserShieldY, selector.Width, selector.Height);
 
-                bought = content.Load<Texture2D>("SingleSurvival" + '\\' + "expStore" + '\\' + "bought");
+                bought = content.Load<Texture2D>("SingleSurvival\\expStore\\bought");
                 laserBoughtRect = new Rectangle(586, 98, bought.Width, bought.Height);
                 purpleBoughtRect = new Rectangle(586, 264, bought.Width, bought.Height);
                 greenBoughtRect = new Rectangle(586, 433, bought.Width, bought.Height);
@@ -863,7 +862,7 @@ namespace Kinetic_Kube_S_Xbox
 
             public void load(ContentManager content)
             {
-                back = content.Load<Texture2D>("SingleSurvival" + '\\' + "highscores" + '\\' + "back");
+                back = content.Load<Texture2D>("SingleSurvival\\highscores\\back");
             }
 
             public void update(Game1 game1)
@@ -886,7 +885,7 @@ namespace Kinetic_Kube_S_Xbox
 
             public void load(ContentManager content)
             {
-                back = content.Load<Texture2D>("SingleSurvival" + '\\' + "play" + '\\' + "back");
+                back = content.Load<Texture2D>("SingleSurvival\\play\\back");
             }
 
             public void update(Game1 game1)
@@ -953,7 +952,7 @@ namespace Kinetic_Kube_S_Xbox
                 equipment = new EquipmentStruct();
                 equipment.load(content);
 
-                background = content.Load<Texture2D>("SingleSurvival" + '\\' + "backGround");
+                background = content.Load<Texture2D>("SingleSurvival\\backGround");
             }
 
             public void setFromMenu()
