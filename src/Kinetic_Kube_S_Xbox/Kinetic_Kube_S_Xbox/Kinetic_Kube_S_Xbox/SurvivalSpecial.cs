@@ -99,7 +99,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 if (state == State.active)
                 {
-                    spriteBatch.Draw(texture, rect, color * ((float)alpha / 255f));
+                    spriteBatch.Draw(texture, rect, color * (alpha / 255f));
                 }
             }
         }
@@ -225,7 +225,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 if (state == State.active)
                 {
-                    spriteBatch.Draw(texture, rect, color * ((float)alpha / 255f));
+                    spriteBatch.Draw(texture, rect, color * (alpha / 255f));
                 }
             }
         }
@@ -298,7 +298,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 if (state == State.active)
                 {
-                    spriteBatch.Draw(texture, rect, color * ((float)alpha / 255f));
+                    spriteBatch.Draw(texture, rect, color * (alpha / 255f));
                 }
             }
         }

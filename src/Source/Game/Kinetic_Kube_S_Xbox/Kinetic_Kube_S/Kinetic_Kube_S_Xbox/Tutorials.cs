@@ -203,8 +203,8 @@ namespace Kinetic_Kube_S_Xbox
             state = State.Playing;
         }
 
-        public void moveMajorState(char dire3ction) {
-            if (dire3ction == 'l') {
+        public void moveMajorState(char direction) {
+            if (direction == 'l') {
                 switch (majorState) {
                     case (MajorState.Kinetic):
                         majorState = MajorState.Survival;
@@ -217,7 +217,7 @@ namespace Kinetic_Kube_S_Xbox
                         break;
                 }
             }
-            else if (dire3ction == 'r') {
+            else if (direction == 'r') {
                 switch (majorState) {
                     case (MajorState.Kinetic):
                         majorState = MajorState.Bomb;
@@ -232,8 +232,8 @@ namespace Kinetic_Kube_S_Xbox
             }
         }
 
-        public void moveMinorState(char dire3ction) {
-            if (dire3ction == 'l') {
+        public void moveMinorState(char direction) {
+            if (direction == 'l') {
                 switch (majorState) {
                     case (MajorState.Kinetic):
                         if (kineticState == KineticState.kube) {
@@ -290,7 +290,7 @@ namespace Kinetic_Kube_S_Xbox
                         break;
                 }
             }
-            else if (dire3ction == 'r')
+            else if (direction == 'r')
             {
                 switch (majorState)
                 {
