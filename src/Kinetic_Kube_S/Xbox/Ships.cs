@@ -130,7 +130,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         for (int i = 0; i < this.fader; ++i)
                         {
-                            if ((double)this.alpha < 255.0)
+                            if (this.alpha < 255)
                                 ++this.alpha;
                             else
                                 break;
@@ -140,7 +140,7 @@ namespace Kinetic_Kube_S_Xbox
                 case Ships.DecisionState.fadeIntoShield:
                     for (int i = 0; i < this.fader; ++i)
                     {
-                        if ((double)this.alpha > 0.0)
+                        if (this.alpha > 0)
                             --this.alpha;
                         else
                             this.decisionState = Ships.DecisionState.switchToRight;
@@ -162,7 +162,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         for (int i = 0; i < this.fader * 2; ++i)
                         {
-                            if ((double)this.alpha > 0.0)
+                            if (this.alpha > 0)
                                 --this.alpha;
                             else
                                 this.shieldEnum = Ships.ShieldEnum.right;
@@ -172,7 +172,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         for (int i = 0; i < this.fader * 2; ++i)
                         {
-                            if ((double)this.alpha < 255.0)
+                            if (this.alpha < 255)
                                 ++this.alpha;
                             else
                                 this.decisionState = Ships.DecisionState.shielding;
@@ -183,7 +183,7 @@ namespace Kinetic_Kube_S_Xbox
                 case Ships.DecisionState.fadeIntoAttack:
                     for (int i = 0; i < this.fader; ++i)
                     {
-                        if ((double)this.alpha > 0.0)
+                        if (this.alpha > 0)
                             --this.alpha;
                         else
                         {
@@ -214,7 +214,7 @@ namespace Kinetic_Kube_S_Xbox
                     switch (this.decisionState)
                     {
                         case Ships.DecisionState.leftAttacking:
-                            if ((double)game1.pad[gamepadInt].ThumbSticks.Right.Y > 0.0)
+                            if (game1.pad[gamepadInt].ThumbSticks.Right.Y > 0)
                             {
                                 for (int i = 0; i < this.speed; ++i)
                                 {
@@ -222,7 +222,7 @@ namespace Kinetic_Kube_S_Xbox
                                         --this.rect.Y;
                                 }
                             }
-                            else if ((double)game1.pad[gamepadInt].ThumbSticks.Right.Y < 0.0)
+                            else if (game1.pad[gamepadInt].ThumbSticks.Right.Y < 0)
                             {
                                 for (int i = 0; i < this.speed; ++i)
                                 {
@@ -262,7 +262,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 for (int i = 0; i < this.fader; ++i)
                                 {
-                                    if ((double)this.alpha < 255.0)
+                                    if (this.alpha < 255)
                                         ++this.alpha;
                                     else
                                         break;
@@ -272,16 +272,16 @@ namespace Kinetic_Kube_S_Xbox
                         case Ships.DecisionState.fadeIntoShield:
                             for (int i = 0; i < this.fader; ++i)
                             {
-                                if ((double)this.alpha > 0.0)
+                                if (this.alpha > 0)
                                     --this.alpha;
                                 else
                                     this.decisionState = Ships.DecisionState.switchToRight;
                             }
                             break;
                         case Ships.DecisionState.shielding:
-                            if ((double)game1.pad[gamepadInt].Triggers.Left > 0.0)
+                            if (game1.pad[gamepadInt].Triggers.Left > 0)
                             {
-                                if ((double)game1.pad[gamepadInt].ThumbSticks.Right.Y > 0.400000005960464)
+                                if (game1.pad[gamepadInt].ThumbSticks.Right.Y >= 0.4f)
                                 {
                                     if (this.shieldEnum == Ships.ShieldEnum.right)
                                     {
@@ -289,7 +289,7 @@ namespace Kinetic_Kube_S_Xbox
                                         this.decisionState = Ships.DecisionState.switchToUp;
                                     }
                                 }
-                                else if ((double)game1.pad[gamepadInt].ThumbSticks.Right.X > 0.400000005960464 && this.shieldEnum == Ships.ShieldEnum.up)
+                                else if (game1.pad[gamepadInt].ThumbSticks.Right.X >= 0.4f && this.shieldEnum == Ships.ShieldEnum.up)
                                 {
                                     game1.sounds.ships.teleport.play(game1.music);
                                     this.decisionState = Ships.DecisionState.switchToRight;
@@ -329,7 +329,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 for (int i = 0; i < this.fader * 2; ++i)
                                 {
-                                    if ((double)this.alpha > 0.0)
+                                    if (this.alpha > 0)
                                         --this.alpha;
                                     else
                                         this.shieldEnum = Ships.ShieldEnum.right;
@@ -339,7 +339,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 for (int i = 0; i < this.fader * 2; ++i)
                                 {
-                                    if ((double)this.alpha < 255.0)
+                                    if (this.alpha < 255)
                                         ++this.alpha;
                                     else
                                         this.decisionState = Ships.DecisionState.shielding;
@@ -352,7 +352,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 for (int i = 0; i < this.fader * 2; ++i)
                                 {
-                                    if ((double)this.alpha > 0.0)
+                                    if (this.alpha > 0)
                                         --this.alpha;
                                     else
                                         this.shieldEnum = Ships.ShieldEnum.up;
@@ -362,7 +362,7 @@ namespace Kinetic_Kube_S_Xbox
                             {
                                 for (int i = 0; i < this.fader * 2; ++i)
                                 {
-                                    if ((double)this.alpha < 255.0)
+                                    if (this.alpha < 255)
                                         ++this.alpha;
                                     else
                                         this.decisionState = Ships.DecisionState.shielding;
@@ -373,7 +373,7 @@ namespace Kinetic_Kube_S_Xbox
                         case Ships.DecisionState.fadeIntoAttack:
                             for (int i = 0; i < this.fader; ++i)
                             {
-                                if ((double)this.alpha > 0.0)
+                                if (this.alpha > 0)
                                     --this.alpha;
                                 else
                                 {
@@ -509,7 +509,7 @@ namespace Kinetic_Kube_S_Xbox
                 for (int i = 0; i < this.fireParticles.numberOf; ++i)
                 {
                     if (this.fireParticles.alive[i])
-                        spriteBatch.Draw(this.fireParticles.texture, this.fireParticles.position[i], new Rectangle?(), this.fireParticles.color[i] * ((float)this.fireParticles.alpha[i] / (float)byte.MaxValue), this.fireParticles.rotation[i], this.fireParticles.center, 1f, SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(this.fireParticles.texture, this.fireParticles.position[i], null, this.fireParticles.color[i] * (this.fireParticles.alpha[i] / 255f), this.fireParticles.rotation[i], this.fireParticles.center, 1f, SpriteEffects.None, 0.0f);
                 }
             }
             this.bullets.draw(spriteBatch);
@@ -629,9 +629,9 @@ namespace Kinetic_Kube_S_Xbox
                 this.blueBool = true;
                 this.redBool = true;
                 this.greenBool = true;
-                this.color.R = (byte)Ships.random.Next(0, (int)byte.MaxValue);
-                this.color.G = (byte)Ships.random.Next(0, (int)byte.MaxValue);
-                this.color.B = (byte)Ships.random.Next(0, (int)byte.MaxValue);
+                this.color.R = (byte)Ships.random.Next(0, 255);
+                this.color.G = (byte)Ships.random.Next(0, 255);
+                this.color.B = (byte)Ships.random.Next(0, 255);
             }
 
             public void set()
@@ -647,7 +647,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (this.alphaBool)
                         {
-                            if ((double)this.alpha > (double)this.minAlpha)
+                            if (this.alpha > this.minAlpha)
                                 --this.alpha;
                             else
                             {
@@ -655,7 +655,7 @@ namespace Kinetic_Kube_S_Xbox
                                 break;
                             }
                         }
-                        else if ((double)this.alpha < (double)this.maxAlpha)
+                        else if (this.alpha < this.maxAlpha)
                             ++this.alpha;
                         else
                         {
@@ -668,7 +668,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     if (this.blueBool)
                     {
-                        if ((int)this.color.B > 0)
+                        if (this.color.B > 0)
                             --this.color.B;
                         else
                         {
@@ -676,7 +676,7 @@ namespace Kinetic_Kube_S_Xbox
                             break;
                         }
                     }
-                    else if ((int)this.color.B < (int)byte.MaxValue)
+                    else if (this.color.B < 255)
                         ++this.color.B;
                     else
                     {
@@ -688,7 +688,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     if (this.redBool)
                     {
-                        if ((int)this.color.R > 0)
+                        if (this.color.R > 0)
                             --this.color.R;
                         else
                         {
@@ -696,7 +696,7 @@ namespace Kinetic_Kube_S_Xbox
                             break;
                         }
                     }
-                    else if ((int)this.color.R < (int)byte.MaxValue)
+                    else if (this.color.R < 255)
                         ++this.color.R;
                     else
                     {
@@ -708,7 +708,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     if (this.greenBool)
                     {
-                        if ((int)this.color.G > 0)
+                        if (this.color.G > 0)
                             --this.color.G;
                         else
                         {
@@ -716,7 +716,7 @@ namespace Kinetic_Kube_S_Xbox
                             break;
                         }
                     }
-                    else if ((int)this.color.G < (int)byte.MaxValue)
+                    else if (this.color.G < 255)
                         ++this.color.G;
                     else
                     {
@@ -768,8 +768,8 @@ namespace Kinetic_Kube_S_Xbox
                 this.fader = Ships.random.Next(7, 10);
                 this.colorChanger = 8;
                 this.width = 15;
-                this.center.X = (float)(this.texture.Width / 2);
-                this.center.Y = (float)(this.texture.Height / 2);
+                this.center.X = this.texture.Width / 2;
+                this.center.Y = this.texture.Height / 2;
                 this.position = new Vector2[this.numberOf];
                 this.color = new Color[this.numberOf];
                 this.colorInt = new int[this.numberOf];
@@ -782,7 +782,7 @@ namespace Kinetic_Kube_S_Xbox
                 for (int i = 0; i < this.numberOf; ++i)
                 {
                     this.rotateInt[i] = Ships.random.Next(-4, 4);
-                    this.rotation[i] = MathHelper.ToRadians((float)Ships.random.Next(0, 360));
+                    this.rotation[i] = MathHelper.ToRadians(Ships.random.Next(0, 360));
                     this.position[i] = new Vector2(15f, 15f);
                     this.colorInt[i] = Ships.random.Next(0, 20);
                     if (this.colorInt[i] >= 10)
@@ -800,33 +800,33 @@ namespace Kinetic_Kube_S_Xbox
 
             public void spawn(Rectangle startRect)
             {
-                this.mid.X = (float)startRect.Center.X;
-                this.mid.Y = (float)startRect.Center.Y;
+                this.mid.X = startRect.Center.X;
+                this.mid.Y = startRect.Center.Y;
                 for (int i = 0; i < this.numberOf; ++i)
                 {
                     if (i == 0)
                     {
-                        this.position[i].X = (float)(startRect.X + i * this.width - 30);
-                        this.position[i].Y = (float)startRect.Y;
+                        this.position[i].X = startRect.X + i * this.width - 30;
+                        this.position[i].Y = startRect.Y;
                     }
                     else
                     {
-                        this.position[i].X = this.position[i - 1].X + (float)this.width;
-                        if ((double)this.position[i].X > (double)(startRect.Right - 30))
+                        this.position[i].X = this.position[i - 1].X + this.width;
+                        if (this.position[i].X > startRect.Right - 30)
                         {
-                            this.position[i].Y = this.position[i - 1].Y + (float)this.width;
-                            this.position[i].X = (float)(startRect.X - 30);
+                            this.position[i].Y = this.position[i - 1].Y + this.width;
+                            this.position[i].X = startRect.X - 30;
                         }
                         else
                             this.position[i].Y = this.position[i - 1].Y;
                     }
-                    if ((double)this.position[i].Y > (double)startRect.Bottom)
+                    if (this.position[i].Y > startRect.Bottom)
                         break;
                     this.alive[i] = true;
                     this.life[i] = Ships.random.Next(this.minLife, this.maxLife);
-                    this.speed[i].X = (float)Ships.random.Next(this.minSpeed / 2, this.maxSpeed / 2);
-                    this.speed[i].Y = (float)Ships.random.Next(this.minSpeed, 0);
-                    this.alpha[i] = (int)byte.MaxValue;
+                    this.speed[i].X = Ships.random.Next(this.minSpeed / 2, this.maxSpeed / 2);
+                    this.speed[i].Y = Ships.random.Next(this.minSpeed, 0);
+                    this.alpha[i] = 255;
                     if (this.colorInt[i] >= 10)
                         this.color[i] = this.yellow;
                     else
@@ -838,17 +838,17 @@ namespace Kinetic_Kube_S_Xbox
             {
                 for (int j = 0; j < this.colorChanger; ++j)
                 {
-                    if ((int)this.color[i].R < (int)this.black.R)
+                    if (this.color[i].R < this.black.R)
                         ++this.color[i].R;
-                    else if ((int)this.color[i].R > (int)this.black.R)
+                    else if (this.color[i].R > this.black.R)
                         --this.color[i].R;
-                    if ((int)this.color[i].B < (int)this.black.B)
+                    if (this.color[i].B < this.black.B)
                         ++this.color[i].B;
-                    else if ((int)this.color[i].B > (int)this.black.B)
+                    else if (this.color[i].B > this.black.B)
                         --this.color[i].B;
-                    if ((int)this.color[i].G < (int)this.black.G)
+                    if (this.color[i].G < this.black.G)
                         ++this.color[i].G;
-                    else if ((int)this.color[i].G > (int)this.black.G)
+                    else if (this.color[i].G > this.black.G)
                         --this.color[i].G;
                 }
             }
@@ -858,9 +858,9 @@ namespace Kinetic_Kube_S_Xbox
                 this.moveOn = true;
                 for (int i = 0; i < this.numberOf; ++i)
                 {
-                    this.rotation[i] += MathHelper.ToRadians((float)this.rotateInt[i]);
-                    this.position[i].X += (float)(int)this.speed[i].X;
-                    this.position[i].Y += (float)(int)this.speed[i].Y;
+                    this.rotation[i] += MathHelper.ToRadians(this.rotateInt[i]);
+                    this.position[i].X += (int)this.speed[i].X;
+                    this.position[i].Y += (int)this.speed[i].Y;
                     this.position[i].X -= 7f;
                     if (this.alive[i])
                     {
@@ -936,7 +936,7 @@ namespace Kinetic_Kube_S_Xbox
                     this.maxlife[i] = 30;
                     this.fader[i] = 9;
                     this.position[i] = Vector2.Zero;
-                    this.alpha[i] = (float)byte.MaxValue;
+                    this.alpha[i] = 255f;
                 }
             }
 
@@ -945,8 +945,8 @@ namespace Kinetic_Kube_S_Xbox
                 for (int i = 0; i < this.numberof; ++i)
                 {
                     this.alive[i] = false;
-                    this.direction[i].X = (float)Ships.random.Next(-this.speed, 0);
-                    this.direction[i].Y = (float)Ships.random.Next(-this.speed, this.speed);
+                    this.direction[i].X = Ships.random.Next(-this.speed, 0);
+                    this.direction[i].Y = Ships.random.Next(-this.speed, this.speed);
                 }
             }
 
@@ -955,9 +955,9 @@ namespace Kinetic_Kube_S_Xbox
                 for (int i = 0; i < this.numberof; ++i)
                 {
                     this.alive[i] = true;
-                    this.alpha[i] = (float)byte.MaxValue;
-                    this.position[i].X = (float)bulletRect.X;
-                    this.position[i].Y = (float)(bulletRect.Y + bulletRect.Height / 2);
+                    this.alpha[i] = 255f;
+                    this.position[i].X = bulletRect.X;
+                    this.position[i].Y = bulletRect.Y + bulletRect.Height / 2;
                 }
             }
 
@@ -971,10 +971,10 @@ namespace Kinetic_Kube_S_Xbox
                         this.position[i] += this.direction[i];
                         for (int j = 0; j < this.fader[i]; ++j)
                         {
-                            if ((double)this.alpha[i] > 0.0)
+                            if (this.alpha[i] > 0)
                             {
                                 --this.alpha[i];
-                                if ((double)this.alpha[i] == 0.0)
+                                if (this.alpha[i] == 0)
                                 {
                                     this.alive[i] = false;
                                     break;
@@ -1047,7 +1047,7 @@ namespace Kinetic_Kube_S_Xbox
             {
                 if (!aiControlled)
                 {
-                    if ((double)game1.pad[gamepadInt].Triggers.Right > 0.0 && (double)game1.oldPad[gamepadInt].Triggers.Right == 0.0)
+                    if (game1.pad[gamepadInt].Triggers.Right > 0 && game1.oldPad[gamepadInt].Triggers.Right == 0)
                     {
                         for (int spawn = 0; spawn < numberToSpawn; ++spawn)
                         {
@@ -1073,7 +1073,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                     else
                     {
-                        if ((double)game1.pad[gamepadInt].Triggers.Right <= 0.0)
+                        if (game1.pad[gamepadInt].Triggers.Right <= 0)
                             return;
                         if (this.spawnTimer < this.spawnCap)
                         {
@@ -1138,7 +1138,7 @@ namespace Kinetic_Kube_S_Xbox
 
             public void spawnOne(Game1 game1, int gamepadInt)
             {
-                if ((double)game1.pad[gamepadInt].Triggers.Right > 0.0 && (double)game1.oldPad[gamepadInt].Triggers.Right == 0.0)
+                if (game1.pad[gamepadInt].Triggers.Right > 0 && game1.oldPad[gamepadInt].Triggers.Right == 0)
                 {
                     for (int i = 0; i < this.numberOf; ++i)
                     {
@@ -1155,7 +1155,7 @@ namespace Kinetic_Kube_S_Xbox
                 }
                 else
                 {
-                    if ((double)game1.pad[gamepadInt].Triggers.Right <= 0.0)
+                    if (game1.pad[gamepadInt].Triggers.Right <= 0)
                         return;
                     if (this.spawnTimer < this.spawnCap)
                     {
@@ -1200,7 +1200,7 @@ namespace Kinetic_Kube_S_Xbox
                                                 ++game1.ships.healthBar.health;
                                             this.state[i] = Ships.BulletState.particles;
                                             this.particle[i].spawnBullet(game1.enemy.enemies[e].rect);
-                                            game1.enemy.enemies[e].healthbar.health -= (int)this.damage;
+                                            game1.enemy.enemies[e].healthbar.health -= this.damage;
                                             game1.singleKinetic.currentScore += 250;
                                             game1.multiPlayerKinetic.currentScore += 250;
                                             game1.numbers.p_250.spawnOne(game1.enemy.enemies[e].rect.X, game1.enemy.enemies[e].rect.Y);
