@@ -441,7 +441,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (platforms[i].gas.alive[j])
                         {
-                            spriteBatch.Draw(gasTexture, platforms[i].gas.rect[j], platforms[i].gas.color * ((float)platforms[i].gas.alpha[j] / 255f));
+                            spriteBatch.Draw(gasTexture, platforms[i].gas.rect[j], platforms[i].gas.color * (platforms[i].gas.alpha[j] / 255f));
                         }
                     }
                 }

@@ -890,8 +890,8 @@ namespace Kinetic_Kube_S_Xbox
                 for (int i = 0; i < numberof; i++)
                 {
                     alive[i] = false;
-                    direction[i].X = (float)random.Next(-speed, 0);
-                    direction[i].Y = (float)random.Next(-speed, speed);
+                    direction[i].X = random.Next(-speed, 0);
+                    direction[i].Y = random.Next(-speed, speed);
                 }
             }
             public void spawnBullet(Rectangle bulletRect)

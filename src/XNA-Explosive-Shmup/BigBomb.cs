@@ -194,7 +194,7 @@ namespace Kinetic_Kube_S_Xbox
                 particles.loadEnemy(content);
                 healthbar.load(content);
                 texture = content.Load<Texture2D>("Bigbomb\\bombControl");
-                rect = new Rectangle(0, 0, (int)(texture.Width / 2),(int)(texture.Height / 2));
+                rect = new Rectangle(0, 0, texture.Width / 2, texture.Height / 2);
                 color = Color.White;
                 color.R = (byte)random.Next(0, 255);
                 color.G = (byte)random.Next(0, 255);

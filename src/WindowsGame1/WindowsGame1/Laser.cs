@@ -178,7 +178,7 @@ namespace Kinetic_Kube_S_Xbox
                             laserRect.X = kube.rect.X + kube.rect.Width / 2 - spawn.leftOfKube + random.Next(1, spawn.rightOfKube) - laserRect.Width / 2;
                             if (laserRect.X < dimensions.maxWidth / 2)
                                 //lowest left
-                                laserRect.X = (int)(dimensions.maxWidth / 2);
+                                laserRect.X = dimensions.maxWidth / 2;
                             else if (laserRect.X > 700)
                                 laserRect.X = 700;
 
