@@ -349,7 +349,7 @@ namespace Kinetic_Kube_S_Xbox
                 case Blockers.State.none:
                 return true;
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < game1.planes.numPlanes; i++)
             {
                 if (game1.planes.player[i].rect.X > bottom.rect.Right && game1.planes.player[i].rect.X > top.rect.Right)
                 {

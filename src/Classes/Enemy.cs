@@ -1053,6 +1053,6 @@ namespace Kinetic_Kube_S_Xbox
                 forwardRect.Y = backRect.Y + 2;
             }
         }
-        private static System.Random random = new System.Random();
+        private static Random random = new Random();
     }
 }

@@ -41,7 +41,7 @@ namespace Kinetic_Kube_S_Xbox
             public void set()
             {
                 speedUpRandomInt = 2;
-                randomSpawnTimer = 1500;
+                randomSpawnTimer = randomSpawnTimerCap;
                 decisionTimer = 0;
             }
             public bool makeDecision(Bombs bombs)

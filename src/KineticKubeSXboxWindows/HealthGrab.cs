@@ -142,22 +142,22 @@ namespace Kinetic_Kube_S_Xbox
                     switch (ball[i].state)
                     {
                         #region alive
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.alive:
+                        case BallState.alive:
                             ball[i].move(game1);
 
                             break;
                         #endregion
                         #region particles
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles:
+                        case BallState.particles:
                             if (ball[i].particle.update() == true)
                             {
-                                ball[i].state = Kinetic_Kube_S_Xbox.HealthGrab.BallState.none;
+                                ball[i].state = BallState.none;
                             }
 
                             break;
                         #endregion
                         #region none
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.none:
+                        case BallState.none:
                             break;
                         #endregion
                     }
@@ -167,7 +167,7 @@ namespace Kinetic_Kube_S_Xbox
                 noBallsAlive = true;
                 for (int i = 0; i < numBalls; i++)
                 {
-                    if (ball[i].state != Kinetic_Kube_S_Xbox.HealthGrab.BallState.none)
+                    if (ball[i].state != BallState.none)
                     {
                         return false;
                     }
@@ -184,12 +184,12 @@ namespace Kinetic_Kube_S_Xbox
                     switch (ball[i].state)
                     {
                         #region alive
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.alive:
+                        case BallState.alive:
                             spriteBatch.Draw(greenTexture, ball[i].rect, Color.White);
                             break;
                         #endregion
                         #region particles
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles:
+                        case BallState.particles:
                             for (int j = 0; j < ball[i].particle.numberof; j++)
                             {
                                 if (ball[i].particle.alive[j] == true)
@@ -200,7 +200,7 @@ namespace Kinetic_Kube_S_Xbox
                             break;
                         #endregion
                         #region none
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.none:
+                        case BallState.none:
 
                             break;
                         #endregion
@@ -264,22 +264,22 @@ namespace Kinetic_Kube_S_Xbox
                     switch (ball[i].state)
                     {
                         #region alive
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.alive:
+                        case BallState.alive:
                             ball[i].move(game1);
 
                             break;
                         #endregion
                         #region particles
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles:
+                        case BallState.particles:
                             if (ball[i].particle.update() == true)
                             {
-                                ball[i].state = Kinetic_Kube_S_Xbox.HealthGrab.BallState.none;
+                                ball[i].state = BallState.none;
                             }
 
                             break;
                         #endregion
                         #region none
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.none:
+                        case BallState.none:
                             break;
                         #endregion
                     }
@@ -289,7 +289,7 @@ namespace Kinetic_Kube_S_Xbox
                 noBallsAlive = true;
                 for (int i = 0; i < numBalls; i++)
                 {
-                    if (ball[i].state != Kinetic_Kube_S_Xbox.HealthGrab.BallState.none)
+                    if (ball[i].state != BallState.none)
                     {
                         return false;
                     }
@@ -306,12 +306,12 @@ namespace Kinetic_Kube_S_Xbox
                     switch (ball[i].state)
                     {
                         #region alive
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.alive:
+                        case BallState.alive:
                             spriteBatch.Draw(redTexture, ball[i].rect, Color.White);
                             break;
                         #endregion
                         #region particles
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles:
+                        case BallState.particles:
                             for (int j = 0; j < ball[i].particle.numberof; j++)
                             {
                                 if (ball[i].particle.alive[j] == true)
@@ -322,7 +322,7 @@ namespace Kinetic_Kube_S_Xbox
                             break;
                         #endregion
                         #region none
-                        case Kinetic_Kube_S_Xbox.HealthGrab.BallState.none:
+                        case BallState.none:
 
                             break;
                         #endregion
@@ -368,13 +368,13 @@ namespace Kinetic_Kube_S_Xbox
             public void setDamage()
             {
                 particle.set();
-                state = Kinetic_Kube_S_Xbox.HealthGrab.BallState.none;
+                state = BallState.none;
                 healing = 0;
             }
             public void setHealing()
             {
                 particle.set();
-                state = Kinetic_Kube_S_Xbox.HealthGrab.BallState.none;
+                state = BallState.none;
                 damage = 0;
             }
             #endregion
@@ -458,7 +458,7 @@ namespace Kinetic_Kube_S_Xbox
                         if (rect.Intersects(game1.planes.player[i].rect))
                         {
                             game1.planes.player[i].healthBar.health += damage + healing ;
-                            state = Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles;
+                            state = BallState.particles;
                             game1.setBigVibration(game1.playerIndex[i], .5f);
                             if (healing > 0)
                             {
@@ -475,7 +475,7 @@ namespace Kinetic_Kube_S_Xbox
                     }
                 }
 
-                if(state == Kinetic_Kube_S_Xbox.HealthGrab.BallState.particles){
+                if(state == BallState.particles){
                     particle.spawnBullet(rect);
                 }
             }

@@ -22,7 +22,7 @@ namespace Kinetic_Kube_S_Xbox
         public int speed;
         public int gamePadInt = 2;
         public float movement = 0;
-        private Color blue = Color.Orange;
+        private Color orange = Color.Orange;
         public int leftBounds = 128;
         public int rightBounds = 870;
 
@@ -751,7 +751,7 @@ namespace Kinetic_Kube_S_Xbox
                 {
                     if (particle.alive[i] == true)
                     {
-                        spriteBatch.Draw(particle.texture, particle.position[i], null, blue * (particle.alpha[i] / 255), 0, Vector2.Zero, particle.size[i], SpriteEffects.None, 0);
+                        spriteBatch.Draw(particle.texture, particle.position[i], null, orange * (particle.alpha[i] / 255), 0, Vector2.Zero, particle.size[i], SpriteEffects.None, 0);
                     }
                 }
             }
@@ -763,7 +763,7 @@ namespace Kinetic_Kube_S_Xbox
             }
         }
 
-        #region Artifical Intelligence
+        #region Artificial Intelligence
         //initializes struct
         public struct ArtificialIntelligence
         {

@@ -305,7 +305,7 @@ namespace Kinetic_Kube_S_Xbox
                     {
                         if (rect.Intersects(game1.planes.player[x].rect))
                         {
-                            game1.setBigVibration((PlayerIndex)game1.playerIndex[x], 0.7f);
+                            game1.setBigVibration(game1.playerIndex[x], 0.7f);
                             game1.planes.player[x].healthBar.health--;
                             healthbar.health--;
                             game1.planes.player[x].setPain();
@@ -866,7 +866,7 @@ namespace Kinetic_Kube_S_Xbox
                         if (rect.Intersects(game1.planes.player[x].rect))
                         {
                             game1.sounds.bigBomb.laser.playWhenNotPlaying(game1.music);
-                            game1.setBigVibration((PlayerIndex)game1.playerIndex[x], 1f);
+                            game1.setBigVibration(game1.playerIndex[x], 1f);
                             game1.planes.player[x].healthBar.health--;
                             game1.planes.spawnRandomBulletParticles(x, game1);
                         }
