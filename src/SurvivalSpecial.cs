@@ -173,7 +173,7 @@ namespace Kinetic_Kube_S_Xbox
                         case DecisionMaker.State.bomb:
                             for (int i = 0; i < game1.bigBomb.numDetonators; i++)
                             {
-                                if (game1.bigBomb.detonator[i].state == BigBomb.DetonatorState.chasing)
+                                if (game1.bigBomb.detonator[i].alive && game1.bigBomb.detonator[i].state == BigBomb.DetonatorState.chasing)
                                 {
                                     if (rect.Intersects(game1.bigBomb.detonator[i].rect))
                                     {

@@ -145,5 +145,28 @@ namespace KineticKubeS.Tests
             bigBomb.set();
             game.sounds.stopAllSounds();
         }
+
+        [Fact]
+        public void APurplePulseInABombWaveLeavesTheScoreOverDetonatorsThatAreNotOut()
+        {
+            Game1 game = fixture.Game;
+            BigBomb bigBomb = game.bigBomb;
+            SurvivalSpecial special = game.planes.player[0].special;
+            for (int i = 0; i < bigBomb.numDetonators; i++)
+                bigBomb.detonator[i].initiate(580, 342);
+            bigBomb.set();
+            game.decisionMaker.state = DecisionMaker.State.bomb;
+            game.planes.player[0].set(0);
+            special.set();
+            int singleScore = game.singleSurvival.currentScore, multiScore = game.multiSurvival.currentScore;
+
+            special.purple.spawn(game.planes.player[0].rect, 0, game);
+            while (special.purple.state == SurvivalSpecial.State.active)
+                special.update(game);
+            Assert.Equal(singleScore, game.singleSurvival.currentScore);
+            Assert.Equal(multiScore, game.multiSurvival.currentScore);
+            game.decisionMaker.state = DecisionMaker.State.choose;
+            game.sounds.stopAllSounds();
+        }
     }
 }
